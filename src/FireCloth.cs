@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class FireCloth : Prop
+{
+    //间隔时间
+    private float interval = 1f;
+
+    //防止被恶性修改时间
+    private float timeRecord;
+
+    /// <summary>
+    /// Same pulse as DeathLordShield: at most one damage wave per second to visible enemies within
+    /// Params[1].
+    /// </summary>
+    public override void PassiveExecute()
+    {
+        if (Time.time - timeRecord >= interval)
+        {
+            if (ParentUnit.UnitState != UnitState.Death)
+            {
+                float range = System.Convert.ToSingle(Params[1]);
+                int hurt = System.Convert.ToInt32(Params[2]);
+
+                if (ParentUnit != null)
+                {
+                    if (DreamVillageController.enemys != null)
+                    {
+                        for (int i = 0; i < DreamVillageController.enemys.Count; i++)
+                        {
+                            Unit target = DreamVillageController.enemys[i];
+
+                            if (ParentUnit.UnitGroup != target.UnitGroup)
+                            {
+                                if (target.IsHide == false)
+                                {
+                                    if (Vector3.Distance(ParentUnit.transform.position, target.transform.position) <= range)
+                                    {
+                                        target.TakeMagicDamage(hurt, ParentUnit, false);
+
+                                        if (target.UnitState == UnitState.Death)
+                                        {
+                                            // Steps back one index after a kill, so if the death
+                                            // removes the unit from enemys, the next unit is not
+                                            // skipped.
+                                            i--;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                timeRecord = Time.time;
+            }
+        }
+    }
+
+    public override void InstallExecute()
+    {
+        int buff1 = System.Convert.ToInt32(Params[0]);
+
+        if (ParentUnit != null)
+        {
+            ParentUnit.AddIntelligence(buff1);
+        }
+    }
+
+    public override void UnInstallExecute()
+    {
+        int buff = -System.Convert.ToInt32(Params[0]);
+
+        if (ParentUnit != null)
+        {
+            ParentUnit.AddIntelligence(buff);
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class FollowProtagonist : Prop
+{
+    private Unit parentObject;
+
+    public Unit currenRole;
+
+    public Summoner currenTarget;
+
+    /// <summary>
+    /// 从UI购买技能到添加到召唤油包上会执行此方法
+    /// </summary>
+    public override void BuyExecute()
+    {
+        //购买召喚員
+        int abilityId = System.Convert.ToInt32(Params[0]);
+        int temp = System.Convert.ToInt32(Params[1]);
+
+        // Ability ids 57, 58 and 59 select the hired unit type. Any other id leaves currenRole
+        // null, and nothing is reassigned.
+        if (abilityId == 57)
+        {
+            currenRole = DreamVillageController.SearchTarget(SpecialMonsterCategory.EmployStoreMan);
+        }
+
+        if (abilityId == 58)
+        {
+            currenRole = DreamVillageController.SearchTarget(SpecialMonsterCategory.EmployMage);
+        }
+
+        if (abilityId == 59)
+        {
+            currenRole = DreamVillageController.SearchTarget(SpecialMonsterCategory.EmployElves);
+        }
+
+
+        // temp values 1 and 2 both select the local character as the one to follow.
+        if (temp == 1)
+        {
+            parentObject = Character.localCharacter;
+        }
+
+        if (temp == 2)
+        {
+            parentObject = Character.localCharacter;
+        }
+
+        if (currenRole != null && parentObject != null)
+        {
+            // Re-parents the found hired unit so it follows the chosen character.
+            currenTarget = currenRole as Summoner;
+            currenTarget.parentObject = parentObject;
+        }
+    }
+}
