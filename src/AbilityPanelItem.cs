@@ -89,7 +89,7 @@ public class AbilityPanelItem : MonoBehaviourBase {
         ability = Ability.getSingle(categoryID, level);
         ability.ReleaseTime = time;
         
-        if (ability.AbilityCategory.TriggerScene == AbilityTriggerScene.Active) {
+        if ((AbilityTriggerScene)ability.AbilityCategory.TriggerScene == AbilityTriggerScene.Active) {
             abilityButton.enabled = true;
             abilityButton.gameObject.GetComponent<LongPressOrClickEventTrigger>().clickEnable=true;
         }

@@ -62,7 +62,7 @@ public class Character : Unit
         // Warp places the agent on the navmesh at the current position before it is disabled, so
         // enabling it later for auto attack starts from where the hero stands.
         agent.Warp(transform.position);
-        agent.speed = MoveSpeed;
+        agent.speed = (float)MoveSpeed;
         GameObject.Find("Panel").GetComponent<ChangeViewPanel>().SetTarget(gameObject.transform);
         came = GameObject.Find("Main Camera").GetComponent<CameraOrbit>();
         animator = GetComponent<Animator>();
@@ -312,7 +312,7 @@ public class Character : Unit
                 moveDirection.y -= jumpSpeed * Time.deltaTime;
                 // Normalized, so speed depends only on MoveSpeed, not on how far the stick is
                 // pushed.
-                controller.Move((tempQuaternion * moveDirection).normalized * Time.deltaTime * MoveSpeed);
+                controller.Move((tempQuaternion * moveDirection).normalized * Time.deltaTime * (float)MoveSpeed);
                 if (GetRotation(_val) != Vector3.zero)
                 {
                     transform.rotation = Quaternion.Euler(GetRotation(-_val) + new Vector3(0f, tempDirectionY - 180, 0f));
@@ -396,7 +396,7 @@ public class Character : Unit
         }
         // Every collider in AttackRange is checked without a layer mask. Only living, visible
         // units of other groups are kept.
-        var overlappedColliders = Physics.OverlapSphere(transform.position, AttackRange);
+        var overlappedColliders = Physics.OverlapSphere(transform.position, (float)AttackRange);
         var tempList = new List<TargetUnitAngle>();
 
         for (int i = 0; i < overlappedColliders.Length; i++)

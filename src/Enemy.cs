@@ -75,7 +75,7 @@ public class Enemy : Unit
 
         agent = gameObject.GetComponent<NavMeshAgent>();
         agent.Warp(transform.position);
-        agent.speed = MoveSpeed;
+        agent.speed = (float)MoveSpeed;
         cc = GetComponent<CharacterController>();
         // The Animator is expected on the second child, index 1, not on this object. Death and
         // attack timing read its state names "Attack" and "Death".

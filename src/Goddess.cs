@@ -375,7 +375,7 @@ public class Goddess : Unit
             if (i >= this.AttackInterval)
             {
                 //查找定义攻击范围内的敌人
-                Collider[] cols = Physics.OverlapSphere(this.transform.position, this.AttackRange);
+                Collider[] cols = Physics.OverlapSphere(this.transform.position, (float)this.AttackRange);
 
                 foreach (Collider col in cols)
                 {

@@ -32,7 +32,7 @@ public class Summoner : Enemy
         agent = base.gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>();
         // Warp snaps the agent onto the NavMesh at the spawn point before it moves.
         agent.Warp(this.transform.position);
-        agent.speed = MoveSpeed;
+        agent.speed = (float)MoveSpeed;
         animator = transform.GetComponentInChildren<Animator>();
         timeStart = Time.time;
         EnemyBloodStrip.gameObject.SetActive(false);
@@ -106,7 +106,7 @@ public class Summoner : Enemy
             // destroyed, so no list keeps a dead reference.
             if (Time.time - timeStart > keepTime)
             {
-                if (UnitGroup == UnitGroup.РДЖД)
+                if (UnitGroup == UnitGroup.正义)
                 {
                     if (DreamVillageController.friends != null)
                     {

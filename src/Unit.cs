@@ -141,6 +141,7 @@ public class Unit : MonoBehaviour
     //基础属性，用于遇到菩提树恢复所用
     [NonSerialized]
     public UnitData baseData;
+    public UnitData BaseData { get { return baseData; } }
 
     //当前是否处于隐形状态
     public bool IsHide { get; set; }

@@ -32,7 +32,7 @@ public class WildEnemy : Enemy
 
         agent = gameObject.GetComponent<NavMeshAgent>();
         agent.Warp(transform.position);
-        agent.speed = MoveSpeed;
+        agent.speed = (float)MoveSpeed;
         animator = transform.GetChild(1).GetComponent<Animator>();
         UnitState = UnitState.Idle;
 
