@@ -1,0 +1,5 @@
+namespace BelvoTix
+{
+    //确认窗口的按钮回调
+    public delegate void ConfirmHandleDelegate();
+}

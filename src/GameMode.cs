@@ -1,0 +1,9 @@
+/// <summary>
+/// 游戏难度
+/// </summary>
+public enum GameMode
+{
+    Normal,
+    Hard,
+    Purgatory
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// 关卡状态
+/// </summary>
+public enum GameState
+{
+    Run,
+    End
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Monster row (Data/MonsterData.json). Adds nothing to UnitData.
+/// </summary>
+public class MonsterData : UnitData
+{
+
+}

@@ -1,0 +1,7 @@
+// Stand-in for CN Controls' SensitiveJoystick: behaves as SimpleJoystick here.
+namespace CnControls
+{
+    public class SensitiveJoystick : SimpleJoystick
+    {
+    }
+}

@@ -1,0 +1,41 @@
+// Stand-in for Unity's AudioSource and AudioListener: no sound; a source remembers its clip and whether it plays.
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1;
+        public bool mute { get; set; }
+        public bool loop { get; set; }
+        public bool playOnAwake { get; set; } = true;
+        public bool isPlaying { get; private set; }
+        public AudioClip lastPlayed { get; private set; }
+
+        public void Play()
+        {
+            isPlaying = clip != null;
+            lastPlayed = clip;
+        }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1)
+        {
+            lastPlayed = clip;
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
+
+        public void Pause()
+        {
+            isPlaying = false;
+        }
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume { get; set; } = 1;
+        public static bool pause { get; set; }
+    }
+}

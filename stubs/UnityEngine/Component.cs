@@ -1,0 +1,95 @@
+// Stand-in for Unity's Component, Behaviour and MonoBehaviour (Invoke, coroutines, print).
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject m_go;
+        internal bool awoken;
+        internal bool onEnableCalled;
+        internal bool started;
+        internal Engine.Msg[] life;
+
+        internal override string GetName() { return m_go != null ? m_go.name : ""; }
+        internal override void SetName(string value) { if (m_go != null) m_go.name = value; }
+
+        public GameObject gameObject { get { return m_go; } }
+        public Transform transform { get { return m_go.m_transform; } }
+        public string tag
+        {
+            get { return m_go.tag; }
+            set { m_go.tag = value; }
+        }
+
+        public bool CompareTag(string tag) { return m_go.tag == tag; }
+        public T GetComponent<T>() { return m_go.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return m_go.GetComponent(type); }
+        public Component GetComponent(string type) { return m_go.GetComponent(type); }
+        public T[] GetComponents<T>() { return m_go.GetComponents<T>(); }
+        public Component[] GetComponents(Type type) { return m_go.GetComponents(type); }
+        public T GetComponentInChildren<T>() { return m_go.GetComponentInChildren<T>(false); }
+        public T GetComponentInChildren<T>(bool includeInactive) { return m_go.GetComponentInChildren<T>(includeInactive); }
+        public Component GetComponentInChildren(Type type) { return m_go.GetComponentInChildren(type, false); }
+        public T[] GetComponentsInChildren<T>() { return m_go.GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_go.GetComponentsInChildren<T>(includeInactive); }
+        public T GetComponentInParent<T>() { return m_go.GetComponentInParent<T>(); }
+        public T[] GetComponentsInParent<T>(bool includeInactive = false) { return m_go.GetComponentsInParent<T>(includeInactive); }
+        public void SendMessage(string methodName) { m_go.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { m_go.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_go.SendMessage(methodName, value, options); }
+        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            m_go.BroadcastMessage(methodName, value, options);
+        }
+
+        // 生命周期里 "启用" 的含义: Behaviour 看 enabled, 其余组件总是启用
+        internal virtual bool IsEnabled { get { return true; } }
+    }
+
+    public class Behaviour : Component
+    {
+        internal bool m_enabled = true;
+
+        public bool enabled
+        {
+            get { return m_enabled; }
+            set
+            {
+                if (m_enabled == value) return;
+                m_enabled = value;
+                Engine.EnabledChanged(this);
+            }
+        }
+        public bool isActiveAndEnabled { get { return m_enabled && m_go != null && m_go.activeInHierarchy && !destroyed; } }
+
+        internal override bool IsEnabled { get { return m_enabled; } }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        public bool useGUILayout { get; set; }
+
+        public static void print(object message) { Debug.Log(message); }
+
+        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
+        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
+        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
+        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
+        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
+
+        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            IEnumerator routine = Engine.Message(this, methodName, value) as IEnumerator;
+            return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
+        }
+        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine, null, null); }
+        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, null, routine, null); }
+        public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, null, null, methodName); }
+        public void StopAllCoroutines() { Engine.StopCoroutines(this, null, null, null); }
+    }
+}

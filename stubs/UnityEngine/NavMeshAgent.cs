@@ -1,0 +1,98 @@
+// Stand-in for Unity's NavMeshAgent: no navmesh; while enabled on an active object it walks straight (in the
+// horizontal plane) towards its destination at `speed`, faces it, and stops within stoppingDistance.
+using System.Linq;
+
+namespace UnityEngine.AI
+{
+    public class NavMeshAgent : Behaviour
+    {
+        static NavMeshAgent()
+        {
+            Engine.FrameHooks += StepAll;
+        }
+
+        Vector3 target;
+
+        public float speed { get; set; } = 3.5f;
+        public float angularSpeed { get; set; } = 120;
+        public float acceleration { get; set; } = 8;
+        public float stoppingDistance { get; set; }
+        public bool isStopped { get; set; }
+        public bool hasPath { get; private set; }
+        public Vector3 velocity { get; private set; }
+
+        public Vector3 destination
+        {
+            get { return hasPath ? target : transform.position; }
+            set { SetDestination(value); }
+        }
+
+        public float remainingDistance
+        {
+            get { return hasPath ? Flat(target - transform.position).magnitude : 0; }
+        }
+
+        public bool SetDestination(Vector3 target)
+        {
+            if (!enabled || !gameObject.activeInHierarchy)
+            {
+                return false;
+            }
+            this.target = target;
+            hasPath = true;
+            return true;
+        }
+
+        public bool Warp(Vector3 newPosition)
+        {
+            transform.position = newPosition;
+            ResetPath();
+            return true;
+        }
+
+        public void ResetPath()
+        {
+            hasPath = false;
+            velocity = Vector3.zero;
+        }
+
+        static Vector3 Flat(Vector3 v)
+        {
+            return new Vector3(v.x, 0, v.z);
+        }
+
+        static void StepAll()
+        {
+            foreach (var go in Engine.SceneObjects.ToList())
+            {
+                if (go != null && go.activeInHierarchy)
+                {
+                    foreach (var agent in go.GetComponents<NavMeshAgent>())
+                    {
+                        agent.Step();
+                    }
+                }
+            }
+        }
+
+        void Step()
+        {
+            velocity = Vector3.zero;
+            if (!enabled || !hasPath || isStopped)
+            {
+                return;
+            }
+            Vector3 pos = transform.position, to = Flat(target - pos);
+            float left = to.magnitude;
+            if (left <= stoppingDistance || left < 1e-4f)
+            {
+                return;
+            }
+            float step = System.Math.Min(speed * Time.deltaTime, left - stoppingDistance);
+            Vector3 dir = to * (1 / left);
+            transform.position = pos + dir * step;
+            transform.LookAt(transform.position + dir);
+            velocity = Time.deltaTime > 0 ? dir * speed : Vector3.zero;
+        }
+    }
+}

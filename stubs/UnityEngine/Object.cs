@@ -1,0 +1,99 @@
+// Stand-in for Unity's UnityEngine.Object: names, Unity null semantics, Destroy, Instantiate, Find*, DontDestroyOnLoad.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int nextId;
+        int instanceId = ++nextId;
+        string objectName = "";
+        internal bool destroyed;
+
+        public string name
+        {
+            get { return GetName(); }
+            set { SetName(value); }
+        }
+
+        internal virtual string GetName() { return objectName; }
+        internal virtual void SetName(string value) { objectName = value; }
+
+        public int GetInstanceID() { return instanceId; }
+
+        internal Object Clone()
+        {
+            Object o = (Object)MemberwiseClone();
+            o.instanceId = ++nextId;
+            return o;
+        }
+
+        static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
+
+        public static bool operator ==(Object x, Object y)
+        {
+            bool xn = IsNull(x), yn = IsNull(y);
+            if (xn || yn) return xn && yn;
+            return ReferenceEquals(x, y);
+        }
+        public static bool operator !=(Object x, Object y) { return !(x == y); }
+        public static implicit operator bool(Object exists) { return !IsNull(exists); }
+
+        public override bool Equals(object other)
+        {
+            if (other == null) return IsNull(this);
+            return ReferenceEquals(this, other);
+        }
+        public override int GetHashCode() { return instanceId; }
+        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
+        public static void Destroy(Object obj) { Engine.Destroy(obj, -1); }
+        public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
+        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
+        public static void DontDestroyOnLoad(Object target) { Engine.KeepOnLoad(target); }
+
+        public static Object Instantiate(Object original) { return Engine.Copy(original, null, false, null, null); }
+        public static Object Instantiate(Object original, Transform parent) { return Engine.Copy(original, parent, false, null, null); }
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
+        {
+            return Engine.Copy(original, parent, instantiateInWorldSpace, null, null);
+        }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            return Engine.Copy(original, null, true, position, rotation);
+        }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+        {
+            return Engine.Copy(original, parent, true, position, rotation);
+        }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
+        {
+            return (T)Instantiate((Object)original, parent, worldPositionStays);
+        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return (T)Instantiate((Object)original, position, rotation);
+        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            return (T)Instantiate((Object)original, position, rotation, parent);
+        }
+
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<T> list = new List<T>();
+            foreach (Object o in Engine.FindAll(typeof(T))) list.Add((T)o);
+            return list.ToArray();
+        }
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (Object o in Engine.FindAll(type)) return o;
+            return null;
+        }
+        public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Engine.FindAll(type)).ToArray(); }
+    }
+}
