@@ -96,6 +96,8 @@ public static class DreamVillageUI
         ui.goddessBloodText = SceneKit.Label("GoddessHPText", root, -400, 240);
         ui.goddessBlue = SceneKit.Bar("GoddessMP", root, -400, 218);
         ui.goddessBlueText = SceneKit.Label("GoddessMPText", root, -400, 218);
+        // full until the code first writes them (Goddess sets the MP bar only when MP changes)
+        ui.heroBlood.value = ui.heroBlue.value = ui.goddessBlood.value = ui.goddessBlue.value = 1;
 
         SceneKit.Label("GoldCaption", root, -120, 330, "", "152");
         ui.coinOutside = SceneKit.Label("Gold", root, -40, 330, "0");
