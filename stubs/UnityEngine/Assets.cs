@@ -1,5 +1,5 @@
-// Stand-in for Unity's asset types: TextAsset, Texture, Texture2D, Sprite, AudioClip, Material, Shader, AnimationClip,
-// ScriptableObject. No pixels or sound: plain data holders.
+// Stand-in for Unity's asset types: TextAsset, Texture, Texture2D, Sprite, AudioClip, Material, Shader, AnimationClip.
+// No pixels or sound: plain data holders.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,13 +26,6 @@ namespace UnityEngine
         public virtual int height { get; set; }
     }
 
-    public enum TextureFormat
-    {
-        RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5
-    }
-
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height)
@@ -40,14 +33,9 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 
         public void ReadPixels(Rect source, int destX, int destY) { }
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void SetPixel(int x, int y, Color color) { }
-        public Color GetPixel(int x, int y) { return Color.clear; }
 
         // 一张空白 (透明) 的 PNG 图
         public byte[] EncodeToPNG()
@@ -98,14 +86,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; internal set; }
-        public Rect rect { get; internal set; }
-        public Vector2 pivot { get; internal set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot };
-        }
     }
 
     public class AudioClip : Object
@@ -116,7 +96,6 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length { get; set; } = 1;
-        public bool isLooping { get; set; }
     }
 
     public class Shader : Object
@@ -149,12 +128,5 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
         public Texture mainTexture { get; set; }
-        public void SetColor(string name, Color value) { if (name == "_Color") color = value; }
-        public Color GetColor(string name) { return color; }
-    }
-
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
     }
 }

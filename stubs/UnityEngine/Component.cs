@@ -26,23 +26,13 @@ namespace UnityEngine
         public bool CompareTag(string tag) { return m_go.tag == tag; }
         public T GetComponent<T>() { return m_go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_go.GetComponent(type); }
-        public Component GetComponent(string type) { return m_go.GetComponent(type); }
         public T[] GetComponents<T>() { return m_go.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return m_go.GetComponents(type); }
         public T GetComponentInChildren<T>() { return m_go.GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return m_go.GetComponentInChildren<T>(includeInactive); }
-        public Component GetComponentInChildren(Type type) { return m_go.GetComponentInChildren(type, false); }
         public T[] GetComponentsInChildren<T>() { return m_go.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return m_go.GetComponentInParent<T>(); }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) { return m_go.GetComponentsInParent<T>(includeInactive); }
-        public void SendMessage(string methodName) { m_go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_go.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            m_go.BroadcastMessage(methodName, value, options);
-        }
+        public void SendMessage(string methodName, object value = null) { m_go.SendMessage(methodName, value); }
 
         // 生命周期里 "启用" 的含义: Behaviour 看 enabled, 其余组件总是启用
         internal virtual bool IsEnabled { get { return true; } }
@@ -69,8 +59,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; }
-
         public static void print(object message) { Debug.Log(message); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
@@ -81,10 +69,9 @@ namespace UnityEngine
         public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
-            IEnumerator routine = Engine.Message(this, methodName, value) as IEnumerator;
+            IEnumerator routine = Engine.Message(this, methodName, null) as IEnumerator;
             return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
         }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine, null, null); }

@@ -169,11 +169,6 @@ namespace UnityEngine
             PointerEventData data = new PointerEventData(EventSystem.current);
             data.position = pos;
             data.pressPosition = pos;
-            data.pointerEnter = go;
-            data.rawPointerPress = go;
-            data.eligibleForClick = true;
-            data.clickCount = 1;
-            data.clickTime = Time.unscaledTime;
             pointer = new PointerState { data = data, target = go };
             Section(() =>
             {
@@ -194,7 +189,6 @@ namespace UnityEngine
                 p.data.delta = new Vector2(dx, dy);
                 p.data.position += p.data.delta;
                 p.moved += p.data.delta.magnitude;
-                if (p.moved >= 10) p.data.eligibleForClick = false;
                 if (p.data.pointerDrag == null) return;
                 if (!p.dragging)
                 {
@@ -235,8 +229,6 @@ namespace UnityEngine
             Release();
         }
 
-        internal static bool PointerHeld { get { return pointer != null; } }
-
         static void Check(GameObject go, string what)
         {
             if (go == null) throw new InvalidOperationException(what + ": the object is null or destroyed");
@@ -269,7 +261,7 @@ namespace UnityEngine
             {
                 if (!Handles<T>(c)) continue;
                 try { call(c as T); }
-                catch (Exception e) { LogException(c.GetType().Name, typeof(T).Name.Substring(1).Replace("Handler", ""), e); }
+                catch (Exception e) { LogException(c.GetType().Name, "On" + typeof(T).Name.Substring(1).Replace("Handler", ""), e); }
             }
         }
 
@@ -328,7 +320,6 @@ namespace UnityEngine
                 if (!go.destroyed && go.transform.m_parent == null && !go.keepOnLoad) DestroyNow(go);
             }
             LoadedScene = name;
-            Time.SceneLoaded();
             deferDepth++;
             try { scenes[name](); }
             catch (Exception e) { LogException("Scene", name, e); }
@@ -391,6 +382,7 @@ namespace UnityEngine
             }
             if (!c.destroyed && !c.onEnableCalled && c.IsEnabled && Alive(c.m_go))
             {
+                startPending = true;
                 c.onEnableCalled = true;
                 Life(c, OnEnable);
             }
@@ -450,27 +442,28 @@ namespace UnityEngine
 
         static void StartPhase()
         {
-            for (int round = 0; round < 10; round++)
+            for (int round = 0; round < 10 && startPending; round++)
             {
-                bool any = false;
+                startPending = false;
                 foreach (GameObject go in scene.ToArray())
                 {
                     if (!Alive(go)) continue;
-                    foreach (Component c in go.components.ToArray())
+                    List<Component> list = go.components;
+                    for (int i = 0; i < list.Count; i++)
                     {
+                        Component c = list[i];
                         if (c.started || !c.awoken || c.destroyed || !c.IsEnabled || !Alive(go)) continue;
                         c.started = true;
-                        any = true;
                         object r = Life(c, Start);
                         if (r is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine, "Start");
                     }
                 }
-                if (!any) break;
             }
         }
 
         static void Phase(int message)
         {
+            if (!declared[message]) return;
             foreach (GameObject go in scene.ToArray())
             {
                 if (!Alive(go)) continue;
@@ -497,6 +490,8 @@ namespace UnityEngine
         static readonly string[] lifeNames = { "Awake", "OnEnable", "Start", "FixedUpdate", "Update", "LateUpdate", "OnDisable", "OnDestroy" };
         static readonly Dictionary<(Type, string), Msg> messageCache = new Dictionary<(Type, string), Msg>();
         static readonly Dictionary<Type, Msg[]> lifeCache = new Dictionary<Type, Msg[]>();
+        static readonly bool[] declared = new bool[lifeNames.Length];
+        static bool startPending;
 
         internal static Msg Lookup(Type type, string name)
         {
@@ -547,6 +542,7 @@ namespace UnityEngine
                     {
                         Msg m = Lookup(type, lifeNames[i]);
                         life[i] = m != null && m.parameters == 0 ? m : null;
+                        declared[i] |= life[i] != null;
                     }
                     lifeCache[type] = life;
                 }
@@ -763,7 +759,6 @@ namespace UnityEngine
             co.resumeAt = -1;
             co.waitFor = null;
             co.endOfFrame = false;
-            co.realtime = false;
             co.frame = Time.frameCount;
             while (!co.done)
             {
@@ -797,11 +792,6 @@ namespace UnityEngine
                     continue;
                 }
                 if (y is WaitForSeconds w) co.resumeAt = Time.now + w.seconds;
-                else if (y is WaitForSecondsRealtime r)
-                {
-                    co.resumeAt = Time.unscaledNow + r.seconds;
-                    co.realtime = true;
-                }
                 else if (y is Coroutine other) co.waitFor = other;
                 else if (y is WaitForEndOfFrame) co.endOfFrame = true;
                 return;
@@ -821,7 +811,7 @@ namespace UnityEngine
                 if (co.endOfFrame != endOfFrame) continue;
                 bool ready;
                 if (co.waitFor != null) ready = co.waitFor.done;
-                else if (co.resumeAt >= 0) ready = (co.realtime ? Time.unscaledNow : Time.now) >= co.resumeAt - 1e-6;
+                else if (co.resumeAt >= 0) ready = Time.now >= co.resumeAt - 1e-6;
                 else ready = endOfFrame || co.frame < Time.frameCount;
                 if (ready) Advance(co);
             }

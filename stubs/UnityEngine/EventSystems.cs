@@ -46,19 +46,9 @@ namespace UnityEngine.EventSystems
         void OnEndDrag(PointerEventData eventData);
     }
 
-    public abstract class AbstractEventData
+    public class BaseEventData
     {
-        public bool used { get; private set; }
-        public void Use() { used = true; }
-        public void Reset() { used = false; }
-    }
-
-    public class BaseEventData : AbstractEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { currentInputModule = eventSystem; }
-
-        public EventSystem currentInputModule { get; private set; }
-        public GameObject selectedObject { get; set; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
@@ -76,18 +66,10 @@ namespace UnityEngine.EventSystems
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }
         public Vector2 delta { get; set; }
-        public Vector2 scrollDelta { get; set; }
-        public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
         public InputButton button { get; set; }
         public bool dragging { get; set; }
-        public bool eligibleForClick { get; set; }
-        public bool useDragThreshold { get; set; } = true;
-        public int clickCount { get; set; }
-        public float clickTime { get; set; }
-        public bool IsPointerMoving() { return delta.sqrMagnitude > 0; }
     }
 
     public abstract class UIBehaviour : MonoBehaviour
@@ -108,10 +90,5 @@ namespace UnityEngine.EventSystems
             }
             set { m_current = value; }
         }
-
-        public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
-        public bool IsPointerOverGameObject() { return Engine.PointerHeld; }
-        public bool IsPointerOverGameObject(int pointerId) { return Engine.PointerHeld; }
     }
 }

@@ -4,12 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
-    }
-
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
@@ -51,7 +45,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool isStatic { get; set; }
 
         internal void Attach(Component c)
         {
@@ -101,39 +94,12 @@ namespace UnityEngine
             }
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-            {
-                if (!c.destroyed && c.GetType().Name == type) return c;
-            }
-            return null;
-        }
         public T[] GetComponents<T>() { return Collect<T>(false, false, false).ToArray(); }
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in components)
-            {
-                if (!c.destroyed && type.IsInstanceOfType(c)) list.Add(c);
-            }
-            return list.ToArray();
-        }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             List<T> list = Collect<T>(true, includeInactive, true);
             return list.Count > 0 ? list[0] : default(T);
-        }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            foreach (GameObject go in Tree(includeInactive))
-            {
-                Component c = go.GetComponent(type);
-                if (c != null) return c;
-            }
-            return null;
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(true, includeInactive, false).ToArray(); }
@@ -148,19 +114,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-            {
-                if (!includeInactive && !t.m_go.activeInHierarchy) continue;
-                foreach (Component c in t.m_go.components)
-                {
-                    if (!c.destroyed && c is T found) list.Add(found);
-                }
-            }
-            return list.ToArray();
         }
 
         List<T> Collect<T>(bool children, bool includeInactive, bool first)
@@ -191,10 +144,7 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value = null)
         {
             if (!activeInHierarchy) return;
             foreach (Component c in components.ToArray())
@@ -202,13 +152,7 @@ namespace UnityEngine
                 if (!c.destroyed) Engine.Message(c, methodName, value);
             }
         }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (GameObject go in Tree(false)) go.SendMessage(methodName, value, options);
-        }
-
         public static GameObject Find(string name) { return Engine.Find(name); }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (GameObject go in Engine.Live())

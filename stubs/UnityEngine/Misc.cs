@@ -12,24 +12,17 @@ namespace UnityEngine
     {
         internal static double now;
         internal static double unscaledNow;
-        static double levelLoadTime;
         static float dt;
         static float udt;
         static int frames;
         static float scale = 1;
 
         public static float time { get { return (float)now; } }
-        public static double timeAsDouble { get { return now; } }
         public static float deltaTime { get { return dt; } }
-        public static float smoothDeltaTime { get { return dt; } }
         public static float unscaledTime { get { return (float)unscaledNow; } }
         public static float unscaledDeltaTime { get { return udt; } }
-        public static float realtimeSinceStartup { get { return (float)unscaledNow; } }
-        public static float timeSinceLevelLoad { get { return (float)(now - levelLoadTime); } }
-        public static float fixedTime { get { return (float)now; } }
         public static int frameCount { get { return frames; } }
         public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
-        public static float maximumDeltaTime { get; set; } = 1f / 3f;
         public static float timeScale
         {
             get { return scale; }
@@ -45,11 +38,9 @@ namespace UnityEngine
             now += dt;
         }
 
-        internal static void SceneLoaded() { levelLoadTime = now; }
-
         internal static void Reset()
         {
-            now = unscaledNow = levelLoadTime = 0;
+            now = unscaledNow = 0;
             dt = udt = 0;
             frames = 0;
             scale = 1;
@@ -59,52 +50,28 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-        public static void LogException(Exception exception) { LogError(exception.GetType().Name + ": " + exception.Message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0) { }
     }
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
         WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17
+        Android = 11
     }
 
     public enum SystemLanguage
     {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
-        Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
-        Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
-        Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
+        Chinese = 6,
+        English = 10,
+        ChineseSimplified = 40,
+        ChineseTraditional = 41
     }
 
     public static class Application
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
-        public static string version { get { return "1.0"; } }
-        public static int targetFrameRate { get; set; } = 30;
-        public static bool runInBackground { get; set; }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 
         public static string persistentDataPath
         {
@@ -132,15 +99,12 @@ namespace UnityEngine
         }
 
         public static void Quit() { Debug.Log("Application.Quit"); }
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
     }
 
     public static class Screen
     {
         public static int width { get { return 1280; } }
         public static int height { get { return 720; } }
-        public static float dpi { get { return 160; } }
-        public static int sleepTimeout { get; set; }
     }
 
     public static class Random
@@ -169,7 +133,6 @@ namespace UnityEngine
             }
         }
         public static Vector3 insideUnitSphere { get { return onUnitSphere * (float)Math.Pow(rng.NextDouble(), 1.0 / 3.0); } }
-        public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
     }
 
     // 存在 persistentDataPath/PlayerPrefs.json 里, 每次写入都保存; 路径变了就重新读

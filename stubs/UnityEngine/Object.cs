@@ -50,7 +50,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Engine.Destroy(obj, -1); }
         public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target) { Engine.KeepOnLoad(target); }
 
         public static Object Instantiate(Object original) { return Engine.Copy(original, null, false, null, null); }
@@ -82,18 +81,16 @@ namespace UnityEngine
             return (T)Instantiate((Object)original, position, rotation, parent);
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (Object o in Engine.FindAll(typeof(T))) return (T)o;
+            return null;
+        }
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> list = new List<T>();
             foreach (Object o in Engine.FindAll(typeof(T))) list.Add((T)o);
             return list.ToArray();
         }
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Object o in Engine.FindAll(type)) return o;
-            return null;
-        }
-        public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Engine.FindAll(type)).ToArray(); }
     }
 }

@@ -68,8 +68,5 @@ namespace UnityEngine
             o.name = name;
             return o;
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
-        public static void UnloadUnusedAssets() { }
     }
 }

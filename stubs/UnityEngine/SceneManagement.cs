@@ -3,20 +3,11 @@ using System;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode
-    {
-        Single,
-        Additive
-    }
-
     public struct Scene
     {
         internal Scene(string name) { this.name = name; }
 
         public string name { get; }
-        public int buildIndex { get { return Engine.sceneOrder.IndexOf(name); } }
-        public bool isLoaded { get { return !string.IsNullOrEmpty(name); } }
-        public bool IsValid() { return isLoaded; }
     }
 
     public static class SceneManager
@@ -26,13 +17,11 @@ namespace UnityEngine.SceneManagement
 
         /// <summary>At the end of the current frame, or at once outside a frame.</summary>
         public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.LoadScene(sceneName); }
         public static void LoadScene(int sceneBuildIndex)
         {
             Engine.LoadScene(sceneBuildIndex >= 0 && sceneBuildIndex < Engine.sceneOrder.Count ? Engine.sceneOrder[sceneBuildIndex] : null);
         }
 
         public static Scene GetActiveScene() { return new Scene(Engine.LoadedScene); }
-        public static int sceneCountInBuildSettings { get { return Engine.sceneOrder.Count; } }
     }
 }
