@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -28,6 +29,14 @@ public abstract class GameTest : IDisposable
         GameData.dicTextData = null;
         AdvertisingController.advertisingController.adcCache = false;
         AdvertisingController.completeAds = false;
+        AudioUtils.isBackGroundMusic = true;
+        AudioUtils.isSoundEffect = true;
+        // the notice queues are static, as in Unity: a notice cut off by the last test must not block this one
+        foreach (Type queue in new[] { typeof(TipsUtils), typeof(TipsManager) })
+        {
+            queue.GetField("operations", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            queue.GetField("isActive", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        }
     }
 
     /// <summary>Loads a scene and runs its first frame.</summary>
