@@ -123,7 +123,8 @@ public class DreamVillageController : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs after every Start, so the saved stats replace what the reinstalled items added.
+    /// Runs after every Start: the reinstalled items have acted on the fresh stats, so the live stats move by
+    /// what the saved base differs from the fresh one, and the saved base replaces it.
     /// </summary>
     void RestoreHero(ProgressCharacterData data)
     {
@@ -131,7 +132,16 @@ public class DreamVillageController : MonoBehaviour
         {
             return;
         }
-        hero.SetData(data.BaseData, 1);
+        UnitData saved = data.BaseData;
+        UnitData fresh = hero.baseData;
+        hero.AttackForce += saved.AttackForce - fresh.AttackForce;
+        hero.AttackInterval += saved.AttackInterval - fresh.AttackInterval;
+        hero.MoveSpeed += saved.MoveSpeed - fresh.MoveSpeed;
+        hero.Armor += saved.Armor - fresh.Armor;
+        hero.Power += saved.Power - fresh.Power;
+        hero.Agile += saved.Agile - fresh.Agile;
+        hero.Intelligence += saved.Intelligence - fresh.Intelligence;
+        hero.baseData = saved;
         hero.HP = data.HP;
         hero.MP = data.MP;
         if (hero.agent != null)

@@ -64,7 +64,7 @@ public class TipsUtils : MonoBehaviour {
         {
             operations = new Queue<string>();
         }
-        if (operations.Count == 0 || operations.Dequeue() != content)
+        if (operations.Count == 0 || operations.Peek() != content)
         {
 
             operations.Enqueue(content);
