@@ -157,12 +157,7 @@ public static class LevelPrefabs
         {
             go.tag = "Player";
             go.layer = 10;
-            var cc = go.AddComponent<CharacterController>();
-            cc.center = new Vector3(0, 1, 0);
-            cc.radius = 0.5f;
-            cc.height = 2;
-            go.AddComponent<NavMeshAgent>();
-            go.AddComponent<AudioSource>();
+            Walker(go);
             go.AddComponent<Animator>().runtimeAnimatorController = SceneKit.HeroAnimator();
             var hero = go.AddComponent<Character>();
             SceneKit.Obj("Model", go.transform, Vector3.zero, typeof(MeshRenderer));
@@ -174,6 +169,17 @@ public static class LevelPrefabs
         });
     }
 
+    /// <summary>What every walking unit carries: its body volume, its agent and its voice.</summary>
+    private static void Walker(GameObject go)
+    {
+        var cc = go.AddComponent<CharacterController>();
+        cc.center = new Vector3(0, 1, 0);
+        cc.radius = 0.5f;
+        cc.height = 2;
+        go.AddComponent<NavMeshAgent>();
+        go.AddComponent<AudioSource>();
+    }
+
     /// <summary>Wave monsters, wild monsters, rabbits and summons; detect adds the DetectArea targeting.</summary>
     private static GameObject Creature<T>(string name, string tag, int layer, bool detect) where T : Enemy
     {
@@ -182,12 +188,7 @@ public static class LevelPrefabs
         {
             go.tag = tag;
             go.layer = layer;
-            var cc = go.AddComponent<CharacterController>();
-            cc.center = new Vector3(0, 1, 0);
-            cc.radius = 0.5f;
-            cc.height = 2;
-            go.AddComponent<NavMeshAgent>();
-            go.AddComponent<AudioSource>();
+            Walker(go);
             var unit = go.AddComponent<T>();
             Body(go, unit);
             if (detect)

@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         Dictionary<string, AnimationState> states;
 
-        public AnimationClip clip { get; set; }
-
         public AnimationState this[string name]
         {
             get
@@ -20,21 +18,15 @@ namespace UnityEngine
                 AnimationState state;
                 if (!states.TryGetValue(name, out state))
                 {
-                    states[name] = state = new AnimationState { name = name };
+                    states[name] = state = new AnimationState();
                 }
                 return state;
             }
-        }
-
-        public bool Play()
-        {
-            return clip != null;
         }
     }
 
     public class AnimationState
     {
-        public string name { get; set; }
         public float speed { get; set; } = 1;
     }
 }

@@ -37,17 +37,13 @@ namespace UnityEngine
     {
         string name;
 
-        internal AnimatorStateInfo(string name, float normalizedTime, float length, bool loop)
+        internal AnimatorStateInfo(string name, float normalizedTime)
         {
             this.name = name;
             this.normalizedTime = normalizedTime;
-            this.length = length;
-            this.loop = loop;
         }
 
         public float normalizedTime { get; }
-        public float length { get; }
-        public bool loop { get; }
 
         public bool IsName(string name)
         {
@@ -99,7 +95,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { Params[name] = value ? 1 : 0; }
         public bool GetBool(string name) { return Get(name) != 0; }
         public void SetTrigger(string name) { Params[name] = 1; }
-        public void ResetTrigger(string name) { Params[name] = 0; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -108,7 +103,7 @@ namespace UnityEngine
                 return default(AnimatorStateInfo);
             }
             var s = controller.states[current];
-            return new AnimatorStateInfo(s.name, s.length > 0 ? timeInState / s.length : 1, s.length, s.loop);
+            return new AnimatorStateInfo(s.name, s.length > 0 ? timeInState / s.length : 1);
         }
 
         // Picks the first state; with `advance`, moves to the state the "Int" parameter selects when the current one may

@@ -16,7 +16,6 @@ namespace UnityEngine
         public TextAsset(string text) { m_text = text ?? ""; }
 
         public string text { get { return m_text; } }
-        public byte[] bytes { get { return Encoding.UTF8.GetBytes(m_text); } }
         public override string ToString() { return m_text; }
     }
 
@@ -90,12 +89,10 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length { get; set; }
     }
 
     public class AnimationClip : Object
     {
-        public float length { get; set; } = 1;
     }
 
     public class Shader : Object
@@ -116,7 +113,6 @@ namespace UnityEngine
     public class Material : Object
     {
         public Material() { shader = Shader.Find("Standard"); }
-        public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
             shader = source.shader;

@@ -4,10 +4,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1;
-        public bool mute { get; set; }
         public bool loop { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
         public AudioClip lastPlayed { get; private set; }
 
@@ -17,17 +14,7 @@ namespace UnityEngine
             lastPlayed = clip;
         }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1)
-        {
-            lastPlayed = clip;
-        }
-
         public void Stop()
-        {
-            isPlaying = false;
-        }
-
-        public void Pause()
         {
             isPlaying = false;
         }
@@ -35,7 +22,5 @@ namespace UnityEngine
 
     public class AudioListener : Behaviour
     {
-        public static float volume { get; set; } = 1;
-        public static bool pause { get; set; }
     }
 }

@@ -11,9 +11,6 @@ namespace UnityEngine
         public float fieldOfView { get; set; } = 60;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000;
-        public float depth { get; set; }
 
         public float aspect
         {
@@ -52,13 +49,6 @@ namespace UnityEngine
             Vector3 local = transform.InverseTransformPoint(position);
             Vector2 half = HalfView(local.z);
             return new Vector3(Screen.width * 0.5f * (1 + local.x / half.x), Screen.height * 0.5f * (1 + local.y / half.y), local.z);
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            Vector2 half = HalfView(position.z);
-            var local = new Vector3((position.x / (Screen.width * 0.5f) - 1) * half.x, (position.y / (Screen.height * 0.5f) - 1) * half.y, position.z);
-            return transform.TransformPoint(local);
         }
     }
 

@@ -11,9 +11,6 @@ namespace UnityEngine
         public float height { get; set; } = 2;
         public float slopeLimit { get; set; } = 45;
         public float stepOffset { get; set; } = 0.3f;
-        public float skinWidth { get; set; } = 0.08f;
-        public Vector3 velocity { get; private set; }
-        public CollisionFlags collisionFlags { get; private set; }
 
         public bool isGrounded
         {
@@ -40,25 +37,11 @@ namespace UnityEngine
                 flags = CollisionFlags.Below;
             }
             transform.position = to;
-            velocity = Time.deltaTime > 0 ? (to - from) * (1 / Time.deltaTime) : Vector3.zero;
-            Vector3 a, b;
-            float r;
-            Segment(out a, out b, out r);
             foreach (var other in Physics.Live().Where(c => !c.isTrigger && c.gameObject != gameObject && Overlap(this, c)).ToList())
             {
                 flags |= CollisionFlags.Sides;
-                Vector3 mid = Closest(other.transform.position, a, b);
-                var hit = new ControllerColliderHit
-                {
-                    controller = this,
-                    collider = other,
-                    point = mid,
-                    moveDirection = motion.normalized,
-                    moveLength = motion.magnitude
-                };
-                gameObject.SendMessage("OnControllerColliderHit", hit);
+                gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = other });
             }
-            collisionFlags = flags;
             return flags;
         }
     }

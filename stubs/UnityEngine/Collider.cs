@@ -15,30 +15,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
 
-        // World-space box around the volume.
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 a, b;
-                float r;
-                if (!Segment(out a, out b, out r))
-                {
-                    var corners = ((BoxCollider)this).Points();
-                    var box = new Bounds(corners[8], Vector3.zero);
-                    foreach (var p in corners)
-                    {
-                        box.Encapsulate(p);
-                    }
-                    return box;
-                }
-                var result = new Bounds(a, Vector3.zero);
-                result.Encapsulate(b);
-                result.extents += new Vector3(r, r, r);
-                return result;
-            }
-        }
-
         // Sphere-like volumes: a segment and a radius in world space. Boxes answer false.
         internal virtual bool Segment(out Vector3 a, out Vector3 b, out float r)
         {

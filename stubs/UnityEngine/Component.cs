@@ -1,5 +1,4 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour (Invoke, coroutines, print).
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -23,16 +22,10 @@ namespace UnityEngine
             set { m_go.tag = value; }
         }
 
-        public bool CompareTag(string tag) { return m_go.tag == tag; }
         public T GetComponent<T>() { return m_go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_go.GetComponent(type); }
-        public T[] GetComponents<T>() { return m_go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return m_go.GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return m_go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return m_go.GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return m_go.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName, object value = null) { m_go.SendMessage(methodName, value); }
 
         // 生命周期里 "启用" 的含义: Behaviour 看 enabled, 其余组件总是启用
         internal virtual bool IsEnabled { get { return true; } }
@@ -63,20 +56,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            IEnumerator routine = Engine.Message(this, methodName, null) as IEnumerator;
-            return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
-        }
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine, null, null); }
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, null, routine, null); }
-        public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, null, null, methodName); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, null, null, null); }
     }
 }

@@ -22,7 +22,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
         internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;

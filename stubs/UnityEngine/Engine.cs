@@ -23,7 +23,6 @@ namespace UnityEngine
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        internal static readonly List<string> sceneOrder = new List<string>();
         static string pendingScene;
         static PointerState pointer;
 
@@ -168,7 +167,6 @@ namespace UnityEngine
             Vector2 pos = go.transform.position;
             PointerEventData data = new PointerEventData(EventSystem.current);
             data.position = pos;
-            data.pressPosition = pos;
             pointer = new PointerState { data = data, target = go };
             Section(() =>
             {
@@ -193,7 +191,6 @@ namespace UnityEngine
                 if (!p.dragging)
                 {
                     p.dragging = true;
-                    p.data.dragging = true;
                     Dispatch<IBeginDragHandler>(p.data.pointerDrag, h => h.OnBeginDrag(p.data));
                 }
                 Dispatch<IDragHandler>(p.data.pointerDrag, h => h.OnDrag(p.data));
@@ -216,7 +213,6 @@ namespace UnityEngine
                     if (click != null) Dispatch<IPointerClickHandler>(click, h => h.OnPointerClick(p.data));
                 }
                 if (p.dragging && p.data.pointerDrag != null) Dispatch<IEndDragHandler>(p.data.pointerDrag, h => h.OnEndDrag(p.data));
-                p.data.dragging = false;
                 p.data.pointerPress = null;
                 p.data.pointerDrag = null;
             });
@@ -297,7 +293,6 @@ namespace UnityEngine
 
         internal static void RegisterScene(string name, Action builder)
         {
-            if (!scenes.ContainsKey(name)) sceneOrder.Add(name);
             scenes[name] = builder;
         }
 
@@ -411,7 +406,7 @@ namespace UnityEngine
 
         static void Sleep(Component c)
         {
-            if (c is MonoBehaviour mb) StopCoroutines(mb, null, null, null);
+            if (c is MonoBehaviour mb) StopCoroutines(mb);
             if (!c.onEnableCalled) return;
             c.onEnableCalled = false;
             Life(c, OnDisable);
@@ -677,24 +672,6 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { target = target, method = method, due = Time.now + Math.Max(0, time), repeat = repeat });
         }
 
-        internal static void CancelInvoke(MonoBehaviour target, string method)
-        {
-            foreach (InvokeEntry e in invokes)
-            {
-                if (e.target == target && (method == null || e.method == method)) e.done = true;
-            }
-            invokes.RemoveAll(e => e.done);
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            foreach (InvokeEntry e in invokes)
-            {
-                if (!e.done && (object)e.target == target && (method == null || e.method == method)) return true;
-            }
-            return false;
-        }
-
         static void RunInvokes()
         {
             List<InvokeEntry> due = new List<InvokeEntry>();
@@ -735,22 +712,18 @@ namespace UnityEngine
                 Error("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { owner = owner, routine = routine, method = method ?? "coroutine" };
+            Coroutine co = new Coroutine { owner = owner, method = method ?? "coroutine" };
             co.stack.Push(routine);
             coroutines.Add(co);
             Advance(co);
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine, Coroutine handle, string method)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine co in coroutines)
             {
-                if ((object)co.owner != owner) continue;
-                if (routine != null && co.routine != routine) continue;
-                if (handle != null && co != handle) continue;
-                if (method != null && co.method != method) continue;
-                co.done = true;
+                if ((object)co.owner == owner) co.done = true;
             }
         }
 

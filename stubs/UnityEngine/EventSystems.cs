@@ -21,16 +21,6 @@ namespace UnityEngine.EventSystems
         void OnPointerClick(PointerEventData eventData);
     }
 
-    public interface IPointerEnterHandler : IEventSystemHandler
-    {
-        void OnPointerEnter(PointerEventData eventData);
-    }
-
-    public interface IPointerExitHandler : IEventSystemHandler
-    {
-        void OnPointerExit(PointerEventData eventData);
-    }
-
     public interface IBeginDragHandler : IEventSystemHandler
     {
         void OnBeginDrag(PointerEventData eventData);
@@ -53,28 +43,16 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton
-        {
-            Left,
-            Right,
-            Middle
-        }
-
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 pressPosition { get; set; }
         public Vector2 delta { get; set; }
         public GameObject pointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
-        public InputButton button { get; set; }
-        public bool dragging { get; set; }
     }
 
     public abstract class UIBehaviour : MonoBehaviour
     {
-        public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
     public class EventSystem : UIBehaviour

@@ -74,10 +74,7 @@ namespace UnityEngine
             }
             foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type t in new[] { r.m_Type0, r.m_Type1 })
-                {
-                    if (t != null && GetComponent(t) == null) AddComponent(t);
-                }
+                if (r.m_Type0 != null && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             Attach(c);

@@ -13,16 +13,13 @@ namespace UnityEngine
         internal static double now;
         internal static double unscaledNow;
         static float dt;
-        static float udt;
         static int frames;
         static float scale = 1;
 
         public static float time { get { return (float)now; } }
         public static float deltaTime { get { return dt; } }
         public static float unscaledTime { get { return (float)unscaledNow; } }
-        public static float unscaledDeltaTime { get { return udt; } }
         public static int frameCount { get { return frames; } }
-        public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
         public static float timeScale
         {
             get { return scale; }
@@ -32,7 +29,6 @@ namespace UnityEngine
         internal static void Advance(float frame)
         {
             frames++;
-            udt = frame;
             dt = frame * scale;
             unscaledNow += frame;
             now += dt;
@@ -41,7 +37,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             now = unscaledNow = 0;
-            dt = udt = 0;
+            dt = 0;
             frames = 0;
             scale = 1;
         }
@@ -50,7 +46,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
     }
 
@@ -97,8 +92,6 @@ namespace UnityEngine
                     ? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified;
             }
         }
-
-        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
     public static class Screen
@@ -113,7 +106,6 @@ namespace UnityEngine
 
         public static void InitState(int seed) { rng = new System.Random(seed); }
 
-        public static float value { get { return (float)rng.NextDouble(); } }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static Vector2 insideUnitCircle
@@ -124,15 +116,6 @@ namespace UnityEngine
                 return new Vector2((float)(Math.Cos(a) * r), (float)(Math.Sin(a) * r));
             }
         }
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                double z = rng.NextDouble() * 2 - 1, a = rng.NextDouble() * Math.PI * 2, r = Math.Sqrt(1 - z * z);
-                return new Vector3((float)(Math.Cos(a) * r), (float)(Math.Sin(a) * r), (float)z);
-            }
-        }
-        public static Vector3 insideUnitSphere { get { return onUnitSphere * (float)Math.Pow(rng.NextDouble(), 1.0 / 3.0); } }
     }
 
     // 存在 persistentDataPath/PlayerPrefs.json 里, 每次写入都保存; 路径变了就重新读
@@ -182,27 +165,11 @@ namespace UnityEngine
             string v = Get(key, 'i');
             return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
         }
-        public static float GetFloat(string key) { return GetFloat(key, 0); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string v = Get(key, 'f');
-            return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
-        }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
         public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, 's', value ?? ""); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key)) Save();
-        }
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
         public static void Save()
         {
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));

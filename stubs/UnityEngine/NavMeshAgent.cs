@@ -14,23 +14,9 @@ namespace UnityEngine.AI
         Vector3 target;
 
         public float speed { get; set; } = 3.5f;
-        public float angularSpeed { get; set; } = 120;
-        public float acceleration { get; set; } = 8;
         public float stoppingDistance { get; set; }
         public bool isStopped { get; set; }
         public bool hasPath { get; private set; }
-        public Vector3 velocity { get; private set; }
-
-        public Vector3 destination
-        {
-            get { return hasPath ? target : transform.position; }
-            set { SetDestination(value); }
-        }
-
-        public float remainingDistance
-        {
-            get { return hasPath ? Flat(target - transform.position).magnitude : 0; }
-        }
 
         public bool SetDestination(Vector3 target)
         {
@@ -53,7 +39,6 @@ namespace UnityEngine.AI
         public void ResetPath()
         {
             hasPath = false;
-            velocity = Vector3.zero;
         }
 
         static Vector3 Flat(Vector3 v)
@@ -77,7 +62,6 @@ namespace UnityEngine.AI
 
         void Step()
         {
-            velocity = Vector3.zero;
             if (!enabled || !hasPath || isStopped)
             {
                 return;
@@ -92,7 +76,6 @@ namespace UnityEngine.AI
             Vector3 dir = to * (1 / left);
             transform.position = pos + dir * step;
             transform.LookAt(transform.position + dir);
-            velocity = Time.deltaTime > 0 ? dir * speed : Vector3.zero;
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's UnityEngine.Object: names, Unity null semantics, Destroy, Instantiate, Find*, DontDestroyOnLoad.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -54,31 +53,15 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Engine.Copy(original, null, false, null, null); }
         public static Object Instantiate(Object original, Transform parent) { return Engine.Copy(original, parent, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Engine.Copy(original, parent, instantiateInWorldSpace, null, null);
-        }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return Engine.Copy(original, null, true, position, rotation);
         }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Engine.Copy(original, parent, true, position, rotation);
-        }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent, worldPositionStays);
-        }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return (T)Instantiate((Object)original, position, rotation);
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation, parent);
         }
 
         public static T FindObjectOfType<T>() where T : Object

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Physics queries (no physics engine: colliders are plain volumes), LayerMask, RaycastHit,
+// Stand-in for Unity's Physics queries (no physics engine: colliders are plain volumes), RaycastHit,
 // CollisionFlags and ControllerColliderHit. Trigger messages are worked out once per frame through Engine.FrameHooks.
 using System;
 using System.Collections.Generic;
@@ -18,12 +18,6 @@ namespace UnityEngine
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
         {
             return Live(layerMask).Where(c => c.Distance(position) <= radius).ToArray();
-        }
-
-        public static bool Linecast(Vector3 start, Vector3 end)
-        {
-            RaycastHit hit;
-            return Linecast(start, end, out hit);
         }
 
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers)
@@ -51,7 +45,7 @@ namespace UnityEngine
                     {
                         if (!found || t < hitInfo.distance)
                         {
-                            hitInfo = new RaycastHit { distance = t, point = start + dir * t, collider = c };
+                            hitInfo = new RaycastHit { distance = t };
                             found = true;
                         }
                         break;
@@ -130,32 +124,9 @@ namespace UnityEngine
         }
     }
 
-    public struct LayerMask
-    {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-
-        public int value;
-
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
-
-        public static int NameToLayer(string layerName)
-        {
-            return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName);
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            return layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | (1 << l));
-        }
-    }
-
     public struct RaycastHit
     {
         public float distance { get; set; }
-        public Vector3 point { get; set; }
-        public Collider collider { get; set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     [Flags]
@@ -163,18 +134,12 @@ namespace UnityEngine
     {
         None = 0,
         Sides = 1,
-        Above = 2,
         Below = 4
     }
 
     public class ControllerColliderHit
     {
-        public CharacterController controller { get; internal set; }
         public Collider collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Vector3 point { get; internal set; }
-        public Vector3 moveDirection { get; internal set; }
-        public float moveLength { get; internal set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Renderer, MeshRenderer and SkinnedMeshRenderer: nothing is drawn; `material` gives the renderer
+// Stand-in for Unity's Renderer and MeshRenderer: nothing is drawn; `material` gives the renderer
 // its own copy of the shared material on first use, as Unity does.
 using System.Runtime.CompilerServices;
 
@@ -9,7 +9,6 @@ namespace UnityEngine
         // The renderer's own material, kept outside the component so an Instantiate copy makes its own.
         static readonly ConditionalWeakTable<Renderer, Material> own = new ConditionalWeakTable<Renderer, Material>();
 
-        public bool enabled { get; set; } = true;
         public Material sharedMaterial { get; set; }
 
         public Material material
@@ -24,19 +23,9 @@ namespace UnityEngine
                 own.AddOrUpdate(this, value);
             }
         }
-
-        public Material[] materials
-        {
-            get { return new[] { material }; }
-            set { material = value.Length > 0 ? value[0] : null; }
-        }
     }
 
     public class MeshRenderer : Renderer
-    {
-    }
-
-    public class SkinnedMeshRenderer : Renderer
     {
     }
 }

@@ -3,13 +3,6 @@ using System;
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        internal Scene(string name) { this.name = name; }
-
-        public string name { get; }
-    }
-
     public static class SceneManager
     {
         /// <summary>Registers the builder of a scene (creates its objects; Awake/OnEnable follow once it returns).</summary>
@@ -17,11 +10,5 @@ namespace UnityEngine.SceneManagement
 
         /// <summary>At the end of the current frame, or at once outside a frame.</summary>
         public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName); }
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            Engine.LoadScene(sceneBuildIndex >= 0 && sceneBuildIndex < Engine.sceneOrder.Count ? Engine.sceneOrder[sceneBuildIndex] : null);
-        }
-
-        public static Scene GetActiveScene() { return new Scene(Engine.LoadedScene); }
     }
 }

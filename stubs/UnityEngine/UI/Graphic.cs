@@ -1,4 +1,4 @@
-// Stand-in for Unity UI's Graphic and MaskableGraphic: a colour and a raycast flag, nothing drawn.
+// Stand-in for Unity UI's Graphic and MaskableGraphic: a colour, nothing drawn.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -6,11 +6,9 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public bool raycastTarget { get; set; } = true;
     }
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable { get; set; } = true;
     }
 }

@@ -7,7 +7,6 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
 
         // Clicks count only on an active object whose component is enabled and interactable.
         internal bool Clickable()

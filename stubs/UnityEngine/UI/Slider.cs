@@ -1,4 +1,4 @@
-// Stand-in for Unity UI's Slider: a value kept within minValue..maxValue; no handle to drag.
+// Stand-in for Unity UI's Slider: a value kept within 0..1 (Unity's default range); no handle to drag.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -9,41 +9,23 @@ namespace UnityEngine.UI
         {
         }
 
-        float min, max = 1, current;
+        float current;
 
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         public bool wholeNumbers { get; set; }
-
-        public float minValue
-        {
-            get { return min; }
-            set { min = value; this.value = current; }
-        }
-
-        public float maxValue
-        {
-            get { return max; }
-            set { max = value; this.value = current; }
-        }
 
         public virtual float value
         {
             get { return current; }
             set
             {
-                float v = Mathf.Clamp(wholeNumbers ? System.MathF.Round(value) : value, min, max);
+                float v = Mathf.Clamp(wholeNumbers ? System.MathF.Round(value) : value, 0, 1);
                 if (v != current)
                 {
                     current = v;
                     onValueChanged.Invoke(v);
                 }
             }
-        }
-
-        public float normalizedValue
-        {
-            get { return max == min ? 0 : (current - min) / (max - min); }
-            set { this.value = min + (max - min) * value; }
         }
     }
 }

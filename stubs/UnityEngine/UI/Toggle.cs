@@ -59,21 +59,5 @@ namespace UnityEngine.UI
         {
             return Engine.SceneObjects.SelectMany(go => go.GetComponents<Toggle>()).Where(t => t.group == this && t.gameObject.activeInHierarchy).ToArray();
         }
-
-        public bool AnyTogglesOn()
-        {
-            return Toggles().Any(t => t.isOn);
-        }
-
-        public void SetAllTogglesOff()
-        {
-            bool keep = allowSwitchOff;
-            allowSwitchOff = true;
-            foreach (var t in Toggles())
-            {
-                t.isOn = false;
-            }
-            allowSwitchOff = keep;
-        }
     }
 }
