@@ -15,8 +15,6 @@ public static class DreamVillageUI
     public static DreamVillageUIController Build()
     {
         GameObject canvas = SceneKit.Canvas("UI");
-        // Unity's overlay canvas sits on the screen centre (MapClickArea counts on it); children are offsets from there
-        canvas.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
         Transform root = canvas.transform;
         var ui = canvas.AddComponent<DreamVillageUIController>();
 

@@ -82,6 +82,7 @@ public static class SceneKit
         return go.AddComponent<Toggle>();
     }
 
+    /// <summary>A screen canvas: like Unity's overlay canvas it stands on the screen centre (MapClickArea counts on it).</summary>
     public static GameObject Canvas(string name)
     {
         var go = Ui(name, null, Screen.width / 2, Screen.height / 2, Screen.width, Screen.height);
