@@ -106,6 +106,48 @@ public class LevelFlowTests : LevelPlayTest
     }
 
     [Fact]
+    public void J20_Dark_knight_totems_die_in_order_and_the_brothers_grow()
+    {
+        hero = StartLevel(0);
+        CloseSpawnPoints();
+        // At half HP the knight hides behind four totems; soil, fire, water, wood brings it back hurt
+        Unit knight = Spawn(20, new Vector3(0, 0, 15));
+        Engine.Step();
+        knight.HP = knight.baseData.HP / 2;
+        Engine.Run(0.1f);
+        Assert.False(knight.gameObject.activeSelf);
+        var totems = Object.FindObjectsOfType<Totems>().ToDictionary(t => t.signType);
+        Assert.Equal(4, totems.Count);
+        foreach (var sign in Totems.setOrder)
+        {
+            totems[sign].TakeDamage(1000000, hero);
+        }
+        Engine.Step();
+        Assert.True(knight.gameObject.activeSelf);
+        Assert.Equal(knight.baseData.HP / 2 - 2500, knight.HP);
+
+        // A wrong kill brings the next knight back healed and clears the totems
+        Unit second = Spawn(20, new Vector3(0, 0, 15));
+        Engine.Step();
+        second.HP = second.baseData.HP / 2;
+        Engine.Run(0.1f);
+        Object.FindObjectsOfType<Totems>().First(t => t.signType == Totems.MinimapSignType.wood).TakeDamage(1000000, hero);
+        Engine.Step();
+        Assert.True(second.gameObject.activeSelf);
+        Assert.Equal(second.baseData.HP / 2 + 2500, second.HP);
+        Assert.Empty(Object.FindObjectsOfType<Totems>());
+
+        // When one of the three brothers dies, the other two hit harder
+        var brothers = Enumerable.Range(0, 3).Select(i => Spawn(30, new Vector3(i * 3, 0, 20))).ToList();
+        Engine.Step();
+        int force = brothers[1].AttackForce;
+        brothers[0].TakeDamage(1000000, hero);
+        Engine.Run(1);
+        Assert.Equal(force + 50, brothers[1].AttackForce);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void J21_Clearing_wave_30_wins_and_unlocks_hard()
     {
         StartAtWave(30);
