@@ -93,6 +93,8 @@ public static class Program
         }
         var buttons = active.SelectMany(go => go.GetComponents<Button>()).Where(b => b.enabled && b.interactable);
         Console.WriteLine("buttons " + string.Join(", ", buttons.Select(b => b.name)));
+        var toggles = active.SelectMany(go => go.GetComponents<Toggle>()).Where(t => t.enabled && t.interactable);
+        Console.WriteLine("toggles " + string.Join(", ", toggles.Select(t => t.name + (t.isOn ? " (on)" : " (off)"))));
         foreach (var slider in active.SelectMany(go => go.GetComponents<Slider>()))
         {
             Console.WriteLine("slider " + PathOf(slider.transform) + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
