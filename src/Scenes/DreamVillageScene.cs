@@ -76,16 +76,13 @@ public static class DreamVillageScene
             Wild(i + 1, wildMonsters[i], wildPoints[i]);
         }
 
-        // The title's music and sound sources live on (DontDestroyOnLoad); a level loaded directly gets its own.
-        if (GameObject.FindGameObjectWithTag("Music") == null)
+        // The title's music and sound sources live on (DontDestroyOnLoad); a level loaded directly makes them itself.
+        foreach (GameObject source in new[] { TitleScene.MusicPrefab(), TitleScene.SoundPrefab() })
         {
-            var music = SceneKit.Obj("Music", null, Vector3.zero, typeof(AudioSource));
-            music.tag = "Music";
-            music.GetComponent<AudioSource>().loop = true;
-        }
-        if (GameObject.FindGameObjectWithTag("Sound") == null)
-        {
-            SceneKit.Obj("Sound", null, Vector3.zero, typeof(AudioSource)).tag = "Sound";
+            if (GameObject.FindGameObjectWithTag(source.tag) == null)
+            {
+                Object.Instantiate(source);
+            }
         }
 
         DreamVillageUI.Wire(ui, dvc);

@@ -107,8 +107,8 @@ public static class TitleScene
         ui.choiceDifficulty = main.gameObject;
         ui.choiceCharacters = choice;
         ui.ccc = ccc;
-        ui.musicSprite = AudioPrefab(ref musicPrefab, "MusicSource", "Music");
-        ui.soundSprite = AudioPrefab(ref soundPrefab, "SoundSource", "Sound");
+        ui.musicSprite = MusicPrefab();
+        ui.soundSprite = SoundPrefab();
 
         // Shown later: Display opens the menu, Setup the settings, JumpInterface the character selection.
         foreach (var go in new GameObject[] { iconChinese.gameObject, iconEnglish.gameObject, menu.gameObject,
@@ -116,6 +116,17 @@ public static class TitleScene
         {
             go.SetActive(false);
         }
+    }
+
+    /// <summary>The music and sound sources (tags "Music" / "Sound"), kept across scene loads.</summary>
+    public static GameObject MusicPrefab()
+    {
+        return AudioPrefab(ref musicPrefab, "MusicSource", "Music");
+    }
+
+    public static GameObject SoundPrefab()
+    {
+        return AudioPrefab(ref soundPrefab, "SoundSource", "Sound");
     }
 
     static GameObject AudioPrefab(ref GameObject prefab, string name, string tag)
