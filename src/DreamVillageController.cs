@@ -167,6 +167,7 @@ public class DreamVillageController : MonoBehaviour
             // The HUD's counter is never reset, so earlier boss waves' time is added on.
             dvu.countdownFailureDisplayTime = FAILURE_COUNTDOWN + (int)countdownUsed;
             dvu.isCountdownFailureDisplay = true;
+            dvu.countdownFailure.gameObject.SetActive(true);
         }
     }
 
@@ -278,14 +279,14 @@ public class DreamVillageController : MonoBehaviour
     }
 
     /// <summary>
-    /// The living friendly summon of that category, null when there is none.
+    /// The friendly summon of that category, living or dead (dead ones stay in friends to be revived), null when there is none.
     /// </summary>
     public static Unit SearchTarget(SpecialMonsterCategory category)
     {
         foreach (Unit unit in friends)
         {
             Summoner summoner = unit as Summoner;
-            if (summoner != null && summoner.specialMonsterCategory == category && summoner.UnitState != UnitState.Death)
+            if (summoner != null && summoner.specialMonsterCategory == category)
             {
                 return summoner;
             }

@@ -12,7 +12,7 @@ public class LongPressOrClickEventTrigger : MonoBehaviour, IPointerDownHandler, 
     public UnityEvent onClick = new UnityEvent();
     public UnityEvent onLongPress = new UnityEvent();
     public UnityEvent onLongReleash = new UnityEvent();
-    public bool clickEnable = true;
+    public bool clickEnable;
 
     bool isPointerDown;
     bool longPressTriggered;

@@ -98,6 +98,15 @@ public class LevelFlowTests : LevelPlayTest
         Engine.Click(Find("RageButton"));
         Assert.Equal(force * 2, bosses[0].AttackForce);
         Assert.Null(Find("Rage"));
+        // the next boss wave shows its countdown again
+        KillWave();
+        Engine.Step();
+        Dvc.wave = 19;
+        Engine.Run(12);
+        KillWave();
+        Engine.Run(1);
+        Assert.Equal(20, Dvc.wave);
+        Assert.StartsWith("04:", TextOf("FailureCountdown"));
         Ui.countdownFailureDisplayTime = 13;     // let the failure countdown run out now
         Engine.Run(4);
         Assert.Equal(GameState.End, Dvc.gameState);

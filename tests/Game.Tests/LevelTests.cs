@@ -261,6 +261,10 @@ public class LevelTests : GameTest
         double interval = hero.AttackInterval;
         Engine.Click(Find("SkillUp2"));
         Assert.NotNull(Find("SkillUp4"));
+        int mpBefore = hero.MP;
+        Engine.Click(Find("Skill2"));   // a passive skill is not cast by a tap
+        Assert.Null(Find("SkillSlot2/Cooling"));
+        Assert.Equal(mpBefore, hero.MP);
         Engine.Click(Find("SkillUp1"));
         Engine.Run(6f);
         Assert.True(hero.AttackInterval < interval);

@@ -205,6 +205,12 @@ public class ShopAndItemTests : LevelPlayTest
         Assert.InRange(Vector3.Distance(giant.transform.position, hero.transform.position), 0, 3);
 
         giant.TakeDamage(1000000, null);
+        Engine.Click(Find("Mercenaries/StoneGiant"));   // a dead mercenary's avatar and follow choice still answer
+        Engine.Step();
+        Assert.Equal("石巨人", TextOf("InfoName"));
+        Engine.Click(Find("CloseInfo"));
+        Engine.Click(Find("FollowStoneGiant"));
+        Engine.Click(Find("FollowHero"));
         OpenShop(4);
         Select(83);
         Assert.Equal("200", TextOf("PriceGold"));
