@@ -751,9 +751,9 @@ public class Character : Unit
         var sp = dui.shopPanel.GetComponent<ShopPanel>();
         var item = epc.GetGroove(equipmentIndex);
         var pd = GameData.getSingleData<PropData>(item.propID);
-        // Category 1 with more than one unit only decreases the count. Otherwise the whole entry
+        // Category 1 with more units than are removed only decreases the count. Otherwise the whole entry
         // is removed.
-        if (pd.PropCategory == 1 && item.propCount > 1)
+        if (pd.PropCategory == 1 && item.propCount > propCount)
         {
             localCharacter.AddPropCount(item.propID,-propCount);
             sp.AddPropCount(item.propID, -propCount);

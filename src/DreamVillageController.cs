@@ -142,8 +142,9 @@ public class DreamVillageController : MonoBehaviour
         hero.Agile += saved.Agile - fresh.Agile;
         hero.Intelligence += saved.Intelligence - fresh.Intelligence;
         hero.baseData = saved;
-        hero.HP = data.HP;
-        hero.MP = data.MP;
+        // a save cannot hold the revive countdown: a hero saved dead comes back as a revival brings him back
+        hero.HP = data.HP > 0 ? data.HP : saved.HP;
+        hero.MP = data.HP > 0 ? data.MP : saved.MP;
         if (hero.agent != null)
         {
             hero.agent.speed = (float)hero.MoveSpeed;

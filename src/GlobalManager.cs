@@ -73,9 +73,14 @@ public static class GlobalManager
         Goddess goddess = goddessObject != null ? goddessObject.GetComponent<Goddess>() : null;
         if (goddess != null && goddess.BaseData != null)
         {
+            // her shop upgrades change only her live stats, and Goddess.Start loads them from BaseData
+            UnitData goddessData = (UnitData)goddess.BaseData.Clone();
+            goddessData.AttackForce = goddess.AttackForce;
+            goddessData.Armor = goddess.Armor;
+            goddessData.AttackInterval = goddess.AttackInterval;
             pd.Goddess = new ProgressGoddessData()
             {
-                BaseData = goddess.BaseData,
+                BaseData = goddessData,
                 HP = goddess.HP,
                 HPBase = goddess.BaseData.HP,
                 MP = goddess.MP,

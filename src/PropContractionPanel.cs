@@ -116,6 +116,7 @@ public class PropContractionPanel:MonoBehaviour
             {
                 propContractionPanelItem.propID = 0;
                 propContractionPanelItem.icon.gameObject.SetActive(false);
+                propContractionPanelItem.txtCount.gameObject.SetActive(false);
 
                 if (propContractionPanelItem.prop != null)
                 {

@@ -406,6 +406,7 @@ public class ShopPanel : MonoBehaviour
             {
                 uIEquipmentGroove.propID = 0;
                 uIEquipmentGroove.icon.gameObject.SetActive(false);
+                uIEquipmentGroove.txtCount.gameObject.SetActive(false);
                 break;
             }
         }

@@ -32,7 +32,6 @@ public static class NoticePrefabs
     public static void ConfirmWindow(GameObject root)
     {
         root.AddComponent<RectTransform>();
-        root.transform.localPosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
         var panel = root.AddComponent<ConfirmPanel>();
         panel.txtContent = SceneKit.Label("Content", root.transform, 0, 40);
         panel.btnOk = SceneKit.Btn("ConfirmOk", root.transform, -100, -40, panel.OnOk, "112");

@@ -71,9 +71,10 @@ namespace UnityEngine
         }
 
         // Called once per frame: OnTriggerEnter/Stay/Exit between a trigger and a body (CharacterController or Rigidbody).
+        // As in Unity, a new object takes part only once its Start has run.
         internal static void UpdateTriggers()
         {
-            var all = Live();
+            var all = Live().Where(c => c.started).ToList();
             var now = new Dictionary<long, (Collider, Collider)>();
             foreach (var t in all.Where(c => c.isTrigger))
             {

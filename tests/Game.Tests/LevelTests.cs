@@ -216,14 +216,15 @@ public class LevelTests : GameTest
         Enemy giant = Wild(5);
         Random.InitState(3);
         giant.TakeDamage(100000, Goddess.localGoddess);
-        Enemy boar = Monster(hero.transform.position + new Vector3(3, 0, 0));
-        Random.InitState(1);
-        boar.TakeDamage(100000, Goddess.localGoddess);
+        Enemy boar = Monster(hero.transform.position);   // burnt to death at his feet: the box shows its button at once
+        Random.InitState(27);
+        boar.addBuff(new BurnBuff { value = 100000, ParentUnit = Goddess.localGoddess, ExecuteCategory = ExecuteCategory.周期, IntervalTime = 0.1, IntervalCount = 1, EndTime = Time.time + 1 });
+        Engine.Run(0.3f);
         Assert.Equal(30, hero.Experience);
-        Assert.NotNull(Find("TreasureBox(Clone)"));
+        Assert.NotNull(Find("PickupButton"));
         Engine.Run(31f);
         Assert.Empty(Object.FindObjectsOfType<ExplosiveProp>());
-        Assert.Equal("570", TextOf("Gold"));
+        Assert.Equal("560", TextOf("Gold"));
         Assert.Equal("280", TextOf("Wood"));
         Assert.Empty(Engine.Errors);
     }

@@ -45,6 +45,7 @@ public class PieceTests : LevelPlayTest
         int ok = 0, cancel = 0;
         TipsUtils.ShowConifrmPanel("确定吗？", () => ok++, () => cancel++, true);
         Assert.Equal("确定吗？", TextOf("Content"));
+        Assert.Equal(Ui.transform.position, Find("Content").transform.parent.position);   // at the canvas centre
         Engine.Click(Find("ConfirmOk"));
         Engine.Step();
         Assert.Equal((1, 0, null), (ok, cancel, Find("Content")));

@@ -25,7 +25,7 @@ public abstract class LevelPlayTest : GameTest
         var slots = shop
             ? Ui.shopPanel.GetComponentsInChildren<ShopPanelPropPanelItem>(true).Select(s => (s.propID, s.propCount))
             : Ui.equipmentContentOutside.GetComponentsInChildren<PropContractionPanelItem>().Select(s => (s.propID, s.propCount));
-        return string.Join(" ", slots.Select(s => s.propCount > 1 ? s.propID + "x" + s.propCount : s.propID.ToString()));
+        return string.Join(" ", slots.Select(s => s.propID > 0 && s.propCount > 1 ? s.propID + "x" + s.propCount : s.propID.ToString()));
     }
 
     /// <summary>Walks the hero into shop 1..4 (equipment, pharmacy, book, mercenary) and opens it.</summary>
@@ -150,6 +150,17 @@ public class ShopAndItemTests : LevelPlayTest
         Assert.Equal("2", TextOf("Slot1/Count"));
         Assert.Equal(30 + 15 + 25 + 20 + 8, hero.AttackForce);   // the axe also gives 8 power
         Engine.Click(Find("CloseShop"));
+
+        Engine.Press(Find("Slot1"));                // drag the whole stack away: the slot empties, the box holds both
+        Engine.Move(200, 0);
+        Engine.Release();
+        Assert.Equal("0 1 2 3 9 0", Bar);
+        Assert.Null(Find("Slot1/Count"));
+        hero.transform.position = Object.FindObjectOfType<TreasurePreset>().transform.position;
+        Engine.Step();
+        Engine.Click(Find("PickupButton"));
+        Engine.Step();
+        Assert.Equal("30x2 1 2 3 9 0", Bar);
 
         hero.HP = 100;
         Engine.Click(Find("Slot1"));                // a life potion
