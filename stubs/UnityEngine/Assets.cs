@@ -117,12 +117,10 @@ namespace UnityEngine
         {
             shader = source.shader;
             color = source.color;
-            mainTexture = source.mainTexture;
             name = source.name;
         }
 
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get; set; }
     }
 }

@@ -6,12 +6,10 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool isPlaying { get; private set; }
-        public AudioClip lastPlayed { get; private set; }
 
         public void Play()
         {
             isPlaying = clip != null;
-            lastPlayed = clip;
         }
 
         public void Stop()

@@ -1,5 +1,5 @@
 // Stand-in for Unity's NavMeshAgent: no navmesh; while enabled on an active object it walks straight (in the
-// horizontal plane) towards its destination at `speed`, faces it, and stops within stoppingDistance.
+// horizontal plane) towards its destination at `speed`, faces it, and stops there.
 using System.Linq;
 
 namespace UnityEngine.AI
@@ -14,8 +14,6 @@ namespace UnityEngine.AI
         Vector3 target;
 
         public float speed { get; set; } = 3.5f;
-        public float stoppingDistance { get; set; }
-        public bool isStopped { get; set; }
         public bool hasPath { get; private set; }
 
         public bool SetDestination(Vector3 target)
@@ -62,17 +60,17 @@ namespace UnityEngine.AI
 
         void Step()
         {
-            if (!enabled || !hasPath || isStopped)
+            if (!enabled || !hasPath)
             {
                 return;
             }
             Vector3 pos = transform.position, to = Flat(target - pos);
             float left = to.magnitude;
-            if (left <= stoppingDistance || left < 1e-4f)
+            if (left < 1e-4f)
             {
                 return;
             }
-            float step = System.Math.Min(speed * Time.deltaTime, left - stoppingDistance);
+            float step = System.Math.Min(speed * Time.deltaTime, left);
             Vector3 dir = to * (1 / left);
             transform.position = pos + dir * step;
             transform.LookAt(transform.position + dir);

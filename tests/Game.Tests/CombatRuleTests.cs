@@ -134,7 +134,7 @@ public class CombatRuleTests : GameTest
         Assert.Equal(hero.baseData.Armor + 2, hero.Armor, 3);
 
         // Periodic: one tick per interval until the count is used up, or until the end time
-        Enemy monster = LevelTests.Monster(new Vector3(25, 0, -25));
+        Unit monster = Spawn(1, new Vector3(25, 0, -25));
         monster.addBuff(new BurnBuff() { value = 10, ExecuteCategory = ExecuteCategory.周期, IntervalTime = 0.5, IntervalCount = 3, EndTime = Time.time + 100 });
         Engine.Run(3f);
         Assert.Equal(monster.baseData.HP - 30, monster.HP);
@@ -147,6 +147,33 @@ public class CombatRuleTests : GameTest
         monster.TakeDamage(100000, null);
         monster.addBuff(new BurnBuff() { value = 10, EndTime = Time.time + 5 });
         Assert.Empty(monster.Buffs);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void Buffs_change_units_while_they_last_and_undo_it()
+    {
+        hero = StartLevel(0);
+        CloseSpawnPoints();
+        var monster = Spawn(9, new Vector3(20, 0, -20));
+        Engine.Step();
+        void Lasts(Unit unit, Buff buff, System.Func<object> value, object during)
+        {
+            object before = value();
+            buff.EndTime = Time.time + 0.5f;
+            unit.addBuff(buff);
+            Engine.Step();
+            Assert.Equal(during, value());
+            Engine.Run(0.6f);
+            Assert.Equal(before, value());
+            Assert.Empty(unit.Buffs);
+        }
+        Lasts(hero, new ElfAuraBuff { rate = 0.5f, ParentUnit = hero }, () => hero.AttackForce + " " + hero.auraRing.activeSelf, "45 True");
+        Lasts(hero, new ShiftSpeeArmorBuff { addSpeed = 0.5f, addArmor = 3, ParentUnit = hero }, () => hero.MoveSpeed + " " + hero.Armor, "6 6");
+        Lasts(hero, new ReduceAttackAndMoveBuff { reduceAttackIntervalRate = 0.5f }, () => hero.MoveSpeed, 2.0);
+        Lasts(monster, new DecelerateBuff { value = 0.5f }, () => System.Math.Round(monster.MoveSpeed, 2), 1.76);
+        Lasts(monster, new SwoonBuff(), () => monster.MoveSpeed + " " + monster.AttackInterval, "0 1000");
+        Lasts(monster, new RidiculeBuff(), () => ((Enemy)monster).IsSearch, false);
         Assert.Empty(Engine.Errors);
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class LevelFlowTests : LevelPlayTest
+public class LevelFlowTests : GameTest
 {
     [Fact]
     public void J17_Goddess_fights_recovers_takes_upgrades_and_her_death_ends_the_game()
@@ -247,7 +247,7 @@ public class LevelFlowTests : LevelPlayTest
         Assert.Null(boar.target);
         Engine.Run(8);
         Assert.InRange(Vector3.Distance(point, boar.transform.position), 0, 0.6f);
-        Assert.Equal(boar.baseData.HP, boar.HP);    // its save is in Save_then_continue_restores_the_game
+        Assert.Equal(boar.baseData.HP, boar.HP);    // J7 checks that a save remembers which live
         Assert.Empty(Engine.Errors);
     }
 

@@ -8,28 +8,9 @@ using Xunit;
 /// <summary>J8–J13: level start, moving, waves, attack, kills and loot, skills.</summary>
 public class LevelTests : GameTest
 {
-    static DreamVillageController Controller()
-    {
-        return Object.FindObjectOfType<DreamVillageController>();
-    }
-
     static List<Enemy> WaveMonsters()
     {
         return DreamVillageController.enemys.OfType<Enemy>().Where(e => !(e is WildEnemy) && e.UnitState != UnitState.Death).ToList();
-    }
-
-    static Enemy Wild(int pointID)
-    {
-        WildEnemyPoint point = Object.FindObjectsOfType<WildEnemyPoint>().First(p => p.ID == pointID);
-        return point.currentMonster.GetComponent<Enemy>();
-    }
-
-    /// <summary>A wave-1 monster put down by the game's spawner.</summary>
-    internal static Enemy Monster(Vector3 position)
-    {
-        GameObject go = SpawnPoint.Spawner(1, Controller().monsterListPrefab[0], position, Quaternion.identity);
-        Engine.Step();
-        return go.GetComponent<Enemy>();
     }
 
     static void Stick(float dx, float dy, float seconds)
@@ -107,7 +88,7 @@ public class LevelTests : GameTest
         Assert.Empty(WaveMonsters());
         Engine.Run(1.5f);
         Enemy first = WaveMonsters().First();
-        Assert.Contains(Controller().spawnPoints, p => Vector3.Distance(p.transform.position, first.transform.position) < 1.5f);
+        Assert.Contains(Dvc.spawnPoints, p => Vector3.Distance(p.transform.position, first.transform.position) < 1.5f);
         float distance = first.transform.position.magnitude;
         Engine.Run(2f);
         Assert.True(first.transform.position.magnitude < distance - 3f);
@@ -124,7 +105,7 @@ public class LevelTests : GameTest
             monster.TakeDamage(100000, hero);
         }
         Engine.Step();
-        Assert.Equal(2, Controller().wave);
+        Assert.Equal(2, Dvc.wave);
         Assert.Equal(goddessLevel + 1, Goddess.localGoddess.Level);
         Engine.Run(7f);
         Assert.Equal(string.Format(GameData.getText("23"), 2), TextOf("Wave"));
@@ -139,8 +120,8 @@ public class LevelTests : GameTest
         Character hero = StartLevel(0);
         Engine.Run(1.5f);
         hero.transform.position = new Vector3(0, 0, -10);
-        Enemy front = Monster(new Vector3(0, 0, -8.5f));
-        Enemy back = Monster(new Vector3(0, 0, -11.5f));
+        Unit front = Spawn(1, new Vector3(0, 0, -8.5f));
+        Unit back = Spawn(1, new Vector3(0, 0, -11.5f));
         hero.transform.LookAt(front.transform.position);
         Engine.Click(Find("Attack"));
         Engine.Run(1f);
@@ -166,7 +147,7 @@ public class LevelTests : GameTest
         // A ranged hero fires a shell that does the damage
         hero = StartLevel(1);
         Engine.Run(1.5f);
-        Enemy target = Monster(hero.transform.position + new Vector3(0, 0, 5));
+        Unit target = Spawn(1, hero.transform.position + new Vector3(0, 0, 5));
         hero.transform.LookAt(target.transform.position);
         Engine.Click(Find("Attack"));
         for (int i = 0; i < 30 && Object.FindObjectsOfType<Arms>().Length == 0; i++)
@@ -184,7 +165,7 @@ public class LevelTests : GameTest
     public void J12_Kills_give_experience_level_ups_and_loot()
     {
         Character hero = StartLevel(0);
-        DreamVillageController dvc = Controller();
+        DreamVillageController dvc = Dvc;
         foreach (SpawnPoint point in dvc.spawnPoints)
         {
             point.isOpen = false;
@@ -200,7 +181,8 @@ public class LevelTests : GameTest
         Assert.Equal("2", TextOf("HeroLevel"));
         Assert.Equal("460/460", TextOf("HeroHPText"));
         Assert.NotNull(Find("LevelUpEffect(Clone)"));
-        Assert.Equal(dvc.cuttingAudios[2], hero.GetComponent<AudioSource>().lastPlayed);
+        AudioSource sound = hero.GetComponent<AudioSource>();
+        Assert.Equal((dvc.cuttingAudios[2], true), (sound.clip, sound.isPlaying));
         Engine.Step();
         Assert.NotNull(Find("SkillUp1"));
 
@@ -216,7 +198,7 @@ public class LevelTests : GameTest
         Enemy giant = Wild(5);
         Random.InitState(3);
         giant.TakeDamage(100000, Goddess.localGoddess);
-        Enemy boar = Monster(hero.transform.position);   // burnt to death at his feet: the box shows its button at once
+        Unit boar = Spawn(1, hero.transform.position);   // burnt to death at his feet: the box shows its button at once
         Random.InitState(27);
         boar.addBuff(new BurnBuff { value = 100000, ParentUnit = Goddess.localGoddess, ExecuteCategory = ExecuteCategory.周期, IntervalTime = 0.1, IntervalCount = 1, EndTime = Time.time + 1 });
         Engine.Run(0.3f);
@@ -282,7 +264,7 @@ public class LevelTests : GameTest
         hero.MP = 20;
         Engine.Click(Find("Skill1"));
         Assert.Equal(20, hero.MP);
-        Assert.Equal(GameData.getText("37"), GameObject.FindGameObjectWithTag("Tips").GetComponentInChildren<Text>().text);
+        Assert.Equal(GameData.getText("37"), Tip);
         hero.MP = 100;
         Engine.Click(Find("Skill1"));
         Assert.Equal(40, hero.MP);

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class PieceTests : LevelPlayTest
+public class PieceTests : GameTest
 {
     enum Sample { [Description("甲")] A, B }
 
@@ -122,7 +122,10 @@ public class PieceTests : LevelPlayTest
         Assert.True(Vector3.right.Vector3RotateInXZ(90) == new Vector3(0, 0, 1));
         Assert.True(Vector3.right.Vector3RotateInXZ2(90) == new Vector3(0, 0, -1));
         Assert.Equal((true, false), (StringUtils.isExistLetters("12a"), StringUtils.isExistLetters("123")));
-        Assert.NotEmpty(ByteTool.Object2Bytes(new Saved()));
+#pragma warning disable SYSLIB0011
+        var copy = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(new System.IO.MemoryStream(ByteTool.Object2Bytes(new Saved { n = 7 })));
+#pragma warning restore SYSLIB0011
+        Assert.Equal(7, ((Saved)copy).n);
         Assert.Empty(Engine.Errors);
     }
 }

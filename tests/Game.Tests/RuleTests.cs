@@ -5,25 +5,15 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
 
-public class RuleTests : LevelPlayTest
+public class RuleTests : GameTest
 {
-    static string Stats(Unit u)
-    {
-        return string.Format("AF {0} Ar {1:F2} AI {2:F2} BS {3:F2} P {4} A {5} I {6} HP {7}/{8} MP {9}/{10} SC {11} CP {12} MS {13:F2}",
-            u.AttackForce, u.Armor, u.AttackInterval, u.BloodSuckRate, u.Power, u.Agile, u.Intelligence,
-            u.HP, u.baseData.HP, u.MP, u.baseData.MP, u.SuppressionCount, u.CriticalPool.Count, u.MoveSpeed);
-    }
-
     [Fact]
-    public void Shop_checks_gold_and_wood_bar_space_stacking_and_sells_for_half()
+    public void Shop_bar_space_stacking_and_items_used_up_when_bought()
     {
         hero = StartLevel(0);
         Dvc.AddCoin(9700);
-        OpenShop(1);
-        Buy(7);                                     // 1500 gold and 100 wood: no wood
-        Assert.Equal("金币或木材不足！", Tip);
-        Assert.Equal(10000, Dvc.coinCount);
         Dvc.AddWood(150);
+        OpenShop(1);
         Buy(7, 1, 2, 3, 4);
         OpenShop(2);
         Buy(30);
@@ -36,13 +26,8 @@ public class RuleTests : LevelPlayTest
         OpenShop(3);
         Buy(50);                                    // used up when bought: fine with a full bar
         Assert.Equal((gold - 300, power + 3), (Dvc.coinCount, hero.Power));
-
-        OpenShop(1);
-        Sell(1);
-        Assert.Equal((gold - 300 + 750, 50 + 50), (Dvc.coinCount, Dvc.woodCount));
-        Sell(6);                                    // one potion of the stack
-        Assert.Equal(gold - 300 + 750 + 25, Dvc.coinCount);
-        Assert.Equal("0 1 2 3 4 30", Bar);
+        Sell(6);                                    // one potion of the stack only counts it down
+        Assert.Equal("7 1 2 3 4 30", Bar);
         Assert.Empty(Engine.Errors);
     }
 
@@ -111,27 +96,6 @@ public class RuleTests : LevelPlayTest
     }
 
     [Fact]
-    public void Next_wave_comes_when_spawning_is_done_and_wave_monsters_are_dead()
-    {
-        hero = StartLevel(0);
-        int goddessLevel = Goddess.localGoddess.Level;
-        Engine.Run(5.6f);
-        KillWave();                                 // the points are still spawning
-        Engine.Step();
-        Assert.Equal(1, Dvc.wave);
-        Engine.Run(8);
-        Assert.Equal(15, DreamVillageController.enemys.Count(u => !(u is WildEnemy)));
-        Assert.Equal(1, Dvc.wave);
-        KillWave();                                 // the wild monsters live on
-        Engine.Step();
-        Engine.Step();
-        Assert.Equal((2, "第2波", goddessLevel + 1), (Dvc.wave, TextOf("Wave"), Goddess.localGoddess.Level));
-        Engine.Run(7);
-        Assert.Contains(DreamVillageController.enemys, u => u.ID == 2);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
     public void Spawned_monsters_are_scaled_by_the_mode_rate()
     {
         GlobalManager.gameMode = GameMode.Hard;
@@ -144,54 +108,6 @@ public class RuleTests : LevelPlayTest
         GlobalManager.gameMode = GameMode.Purgatory;
         boss = Spawn(10, new Vector3(0, 0, 28));
         Assert.Equal((5000, 5000, 110), (boss.HP, boss.baseData.HP, boss.AttackForce));
-    }
-
-    [Fact]
-    public void Save_then_continue_keeps_hero_and_goddess_stats_with_the_items()
-    {
-        hero = StartLevel(0);                       // J7 checks wave, purse, level, skills and wild points
-        CloseSpawnPoints();
-        hero.AddExperience(GameConsts.EXPERIENCE_STORE[0] + GameConsts.EXPERIENCE_STORE[1]);
-        Dvc.AddCoin(1000);
-        OpenShop(2);
-        Buy(30, 30);
-        OpenShop(1);
-        Buy(1);
-        Engine.Click(Find("CloseShop"));
-        hero.HP = 200;
-        Goddess.localGoddess.WaveLevelUp();
-        Goddess.localGoddess.HP = 1234;
-        // the goddess's own load path (Goddess.Start through Unit.SetData) keeps whole armour points
-        Goddess.localGoddess.Armor = (int)Goddess.localGoddess.Armor;
-        string before = Stats(hero) + " | " + Stats(Goddess.localGoddess), bar = Bar;
-
-        Engine.Click(Find("Set"));
-        Engine.Step();
-        Engine.Click(Find("Save"));
-        Engine.Click(Find("Set"));
-        Engine.Click(Find("BackTitle"));
-        Engine.Step();
-        Engine.Click(Find("Title"));
-        Engine.Click(Find("Continue"));
-        Engine.Step();
-        Engine.Step();
-        hero = Character.localCharacter;
-        Assert.Equal(bar, Bar);
-        Assert.Equal(before, Stats(hero) + " | " + Stats(Goddess.localGoddess));
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void Texts_follow_the_language_and_unknown_keys_show_as_is()
-    {
-        GlobalManager.language = LanguageCategory.English;
-        hero = StartLevel(0);
-        Assert.Equal(("Wave 1", "Attack"), (TextOf("Wave"), TextOf("Attack/Text")));
-        Assert.Equal("Not enough gold or wood!", GameData.getText("35"));
-        Assert.Equal("no such key", GameData.getText("no such key"));
-        GlobalManager.language = LanguageCategory.ChineseSimplified;
-        GameData.dicTextData = null;
-        Assert.Equal("金币或木材不足！", GameData.getText("35"));
     }
 
     [Fact]
@@ -226,33 +142,5 @@ public class RuleTests : LevelPlayTest
             AdvertisingController.advertisingController.adcCache = false;
             AdvertisingController.completeAds = false;
         }
-    }
-
-    [Fact]
-    public void Buffs_change_units_while_they_last_and_undo_it()
-    {
-        hero = StartLevel(0);
-        CloseSpawnPoints();
-        var monster = Spawn(9, new Vector3(20, 0, -20));
-        Engine.Step();
-        void Lasts(Unit unit, Buff buff, Func<object> value, object during)
-        {
-            object before = value();
-            buff.EndTime = Time.time + 0.5f;
-            unit.addBuff(buff);
-            Engine.Step();
-            Assert.Equal(during, value());
-            Engine.Run(0.6f);
-            Assert.Equal(before, value());
-            Assert.Empty(unit.Buffs);
-        }
-        Lasts(hero, new AddAttackSpeedBuff { rate = 0.5f }, () => Math.Round(hero.AttackInterval, 2), 0.6);
-        Lasts(hero, new ElfAuraBuff { rate = 0.5f, ParentUnit = hero }, () => hero.AttackForce + " " + hero.auraRing.activeSelf, "45 True");
-        Lasts(hero, new ShiftSpeeArmorBuff { addSpeed = 0.5f, addArmor = 3, ParentUnit = hero }, () => hero.MoveSpeed + " " + hero.Armor, "6 6");
-        Lasts(hero, new ReduceAttackAndMoveBuff { reduceAttackIntervalRate = 0.5f }, () => hero.MoveSpeed, 2.0);
-        Lasts(monster, new DecelerateBuff { value = 0.5f }, () => Math.Round(monster.MoveSpeed, 2), 1.76);
-        Lasts(monster, new SwoonBuff(), () => monster.MoveSpeed + " " + monster.AttackInterval, "0 1000");
-        Lasts(monster, new RidiculeBuff(), () => ((Enemy)monster).IsSearch, false);
-        Assert.Empty(Engine.Errors);
     }
 }

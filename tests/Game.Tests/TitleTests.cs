@@ -18,11 +18,6 @@ public class TitleTests : GameTest
         return Find(name) != null;
     }
 
-    static string TipText()
-    {
-        return GameObject.FindGameObjectWithTag("Tips").GetComponentInChildren<Text>().text;
-    }
-
     static void SaveUser(System.Action<UserData> change)
     {
         UserData ud = GlobalManager.getUserData();
@@ -190,7 +185,7 @@ public class TitleTests : GameTest
 
         // No ad loaded: the tip, nothing unlocked
         Engine.Click(Find("Ads"));
-        Assert.Equal("广告未加载！", TipText());
+        Assert.Equal("广告未加载！", Tip);
         Engine.Step();
         Assert.False(Shown("Confirm"));
 
@@ -232,24 +227,52 @@ public class TitleTests : GameTest
         Assert.Equal("TitleScene", Engine.LoadedScene);
 
         // A game in progress, saved from the pause menu
-        Character hero = StartLevel(1);
-        DreamVillageController dvc = Object.FindObjectOfType<DreamVillageController>();
-        dvc.wave = 4;
-        dvc.AddCoin(200);
+        hero = StartLevel(1);
+        Dvc.wave = 4;
         hero.AddExperience(350);
         Engine.Click(Find("SkillUp1"));
-        hero.AddProp(30, Find("UI").GetComponent<DreamVillageUIController>().shopPanel.GetComponent<ShopPanel>(), 2);
+        Dvc.AddCoin(5000);
+        Dvc.AddWood(300);
+        OpenShop(2);
+        Buy(30, 30, 43, 44, 46);                    // potions, and the goddess's attack, armour and attack speed
+        OpenShop(1);
+        Buy(1);
+        Engine.Click(Find("CloseShop"));
+        hero.HP = 200;
         Goddess.localGoddess.TakeDamage(500, null);
-        int goddessHP = Goddess.localGoddess.HP;
         WildEnemyPoint wild = Object.FindObjectOfType<WildEnemyPoint>();
         wild.currentMonster.GetComponent<Unit>().TakeDamage(100000, hero);
-        int wildID = wild.ID;
+        string stats = Stats(hero) + " | " + Stats(Goddess.localGoddess), bar = Bar, gold = TextOf("Gold");
         int experience = hero.Experience;
+        SaveAndContinue();
+        Assert.Equal(2, hero.ID);
+        Assert.Equal(GameMode.Normal, GlobalManager.gameMode);
+        Assert.Equal(3, hero.Level);
+        Assert.Equal(experience, hero.Experience);
+        Assert.Equal(string.Format(GameData.getText("23"), 4), TextOf("Wave"));
+        Assert.Equal(gold, TextOf("Gold"));
+        Assert.Equal("1", TextOf("SkillSlot1/Level"));
+        Assert.Equal(bar, Bar);
+        Assert.Equal(stats, Stats(hero) + " | " + Stats(Goddess.localGoddess));
+        foreach (WildEnemyPoint point in Object.FindObjectsOfType<WildEnemyPoint>())
+        {
+            Assert.Equal(point.ID != wild.ID, point.currentMonster != null);
+        }
+
+        // A save cannot hold the revive countdown: a hero saved dead comes back revived
+        hero.TakeDamage(1000000, null);
+        SaveAndContinue();
+        Assert.Equal((UnitState.Idle, hero.baseData.HP, hero.baseData.MP), (hero.UnitState, hero.HP, hero.MP));
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>Saves from the pause menu, then continues from the title in another mode and hero.</summary>
+    void SaveAndContinue()
+    {
         Engine.Click(Find("Set"));
         Engine.Step();
         Engine.Click(Find("Save"));
-        Assert.Equal("已保存！", TipText());
-
+        Assert.Equal("已保存！", Tip);
         GlobalManager.characterID = 0;
         GlobalManager.gameMode = GameMode.Hard;
         OpenTitle();
@@ -257,20 +280,6 @@ public class TitleTests : GameTest
         Engine.Step();
         Engine.Step();
         Assert.Equal("DreamVillage", Engine.LoadedScene);
-        hero = GameObject.FindGameObjectWithTag("Player").GetComponent<Character>();
-        Assert.Equal(2, hero.ID);
-        Assert.Equal(GameMode.Normal, GlobalManager.gameMode);
-        Assert.Equal(3, hero.Level);
-        Assert.Equal(experience, hero.Experience);
-        Assert.Equal(string.Format(GameData.getText("23"), 4), TextOf("Wave"));
-        Assert.Equal("500", TextOf("Gold"));
-        Assert.Equal("1", TextOf("SkillSlot1/Level"));
-        Assert.Contains(hero.UnitProps, p => p.Prop.ID == 30 && p.Count == 2);
-        Assert.Equal(goddessHP, Goddess.localGoddess.HP);
-        foreach (WildEnemyPoint point in Object.FindObjectsOfType<WildEnemyPoint>())
-        {
-            Assert.Equal(point.ID != wildID, point.currentMonster != null);
-        }
-        Assert.Empty(Engine.Errors);
+        hero = Character.localCharacter;
     }
 }

@@ -26,7 +26,7 @@ namespace UnityEngine.UI
                     return;
                 }
                 bool grouped = group != null && group.gameObject.activeInHierarchy;
-                if (!value && grouped && !group.allowSwitchOff && !group.Toggles().Any(t => t != this && t.on))
+                if (!value && grouped && !group.Toggles().Any(t => t != this && t.on))
                 {
                     return;
                 }
@@ -53,8 +53,6 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : UIBehaviour
     {
-        public bool allowSwitchOff { get; set; }
-
         internal Toggle[] Toggles()
         {
             return Engine.SceneObjects.SelectMany(go => go.GetComponents<Toggle>()).Where(t => t.group == this && t.gameObject.activeInHierarchy).ToArray();
