@@ -134,13 +134,12 @@ using UnityEngine.UI;
 		public void OutTime() {
 			// Runs only after another script sets scTime and isstrang; hiding this object stops
 			// Update and so stops the countdown.
-			if (isstrang) {
+			if (isstrang && dvc.gameState != GameState.End) {
 				informationTime = Time.time - scTime;
 				// Shows whole seconds left, padded to two digits. For example, 7.6 seconds elapsed
 				// truncates to 7, which shows "83".
 				display.text = string.Format (GameData.getText ("44"),(90 - (int)informationTime).ToString("D2"));
-				// Rage is skipped once the game has ended, but isstrang stays true, so the
-				// countdown text keeps updating.
+				// Once the game has ended, neither the rage nor the countdown text runs.
 				if (Time.time - scTime > 90 && dvc.gameState != GameState.End) {
 					dvc.StrangeControl ();
 					isstrang = false;
@@ -374,9 +373,9 @@ using UnityEngine.UI;
 				distance = Mathf.Clamp(distance - Input.GetAxis("Mouse ScrollWheel") * 5, distanceMin, distanceMax);
 				RaycastHit hit;
 				if (Physics.Linecast (target.position, transform.position, out hit)) {
-					// The shortened distance is stored back in the field, so the next frame clamps
-					// it again before use.
-					distance -= hit.distance;
+					// The camera comes in to the obstacle. The shortened distance is stored back in
+					// the field, so the next frame clamps it again before use.
+					distance = hit.distance;
 				}
 				Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
 				Vector3 position = rotation * negDistance + target.position;

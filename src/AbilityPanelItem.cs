@@ -158,7 +158,7 @@ public class AbilityPanelItem : MonoBehaviourBase {
         // A ReleaseTime of 0 means the ability was never cast. Otherwise the full CoolingTime must
         // have passed since the last cast.
         if (ability != null && (ability.ReleaseTime == 0 || Time.time - ability.ReleaseTime > ability.CoolingTime)) {
-            if (Character.localCharacter.MP >= ability.MP)
+            if (Character.localCharacter == null || Character.localCharacter.MP >= ability.MP)
             {
                 if (Character.localCharacter != null)
                 {

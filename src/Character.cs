@@ -313,7 +313,7 @@ public class Character : Unit
                 // Normalized, so speed depends only on MoveSpeed, not on how far the stick is
                 // pushed.
                 controller.Move((tempQuaternion * moveDirection).normalized * Time.deltaTime * (float)MoveSpeed);
-                if (GetRotation(_val) != Vector3.zero)
+                if (_val.x != 0 || _val.y != 0)
                 {
                     transform.rotation = Quaternion.Euler(GetRotation(-_val) + new Vector3(0f, tempDirectionY - 180, 0f));
                 }
@@ -358,18 +358,17 @@ public class Character : Unit
         // Angle in degrees between the input and the +x axis, in the range 0 to 180. For (0,1),
         // acos(0) gives 90, and the y > 0 branch yields a yaw of 0.
         rad = (Mathf.Acos(temp.x / Mathf.Sqrt(temp.x * temp.x + temp.y * temp.y)) * 180 / 3.1415926f);
-        // Zero input gives NaN. NaN != 0 is true, but NaN fails both range checks, so the result
-        // stays zero.
-        if (Mathf.Acos(temp.x / (Mathf.Sqrt(temp.x * temp.x + temp.y * temp.y))) != 0)
+        // Zero input gives NaN, which fails this check, so the result stays zero.
+        if (rad >= 0)
         {
-            if (rad > 0 && rad <= 90)
+            if (rad <= 90)
             {
                 if (temp.y > 0)
                     tempV3 = new Vector3(0f, -rad + 90, 0f);
                 else
                     tempV3 = new Vector3(0f, rad + 90, 0f);
             }
-            else if (rad > 90 && rad <= 180)
+            else if (rad > 90)
             {
                 if (temp.y > 0)
                     tempV3 = new Vector3(0f, -rad + 90, 0f);
@@ -377,7 +376,8 @@ public class Character : Unit
                     tempV3 = new Vector3(0f, rad + 90, 0f);
             }
         }
-        // Zero means no facing change, and the caller then leaves the rotation as it is.
+        // Zero is both the result for no input and the yaw for input straight along +y, so the
+        // caller tests the input itself.
         if (tempV3 == Vector3.zero)
         {
             return Vector3.zero;

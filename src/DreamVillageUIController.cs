@@ -432,11 +432,14 @@ public class DreamVillageUIController : MonoBehaviour
             // With no cached ad the level fails at once.
             if (AdvertisingController.advertisingController.adcCache)
             {
-                // Finishing the ad resets the elapsed time, so the countdown restarts from the
-                // full duration. The second callback fails the level instead.
+                // The countdown waits while the ad plays, so the ad is asked for once. Finishing
+                // it resets the elapsed time, so the countdown restarts from the full duration.
+                // The second callback fails the level instead.
+                isCountdownFailureDisplay = false;
                 AdvertisingController.advertisingController.InitPlayAds(TypesAdvertisements.终点时间, () =>
                 {
                     countdownFailureTime = 0;
+                    isCountdownFailureDisplay = true;
                     Time.timeScale = 1;
                 }, () =>
                 {

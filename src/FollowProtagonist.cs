@@ -35,7 +35,7 @@ public class FollowProtagonist : Prop
         }
 
 
-        // temp values 1 and 2 both select the local character as the one to follow.
+        // temp 1 follows the local character, 2 the goddess.
         if (temp == 1)
         {
             parentObject = Character.localCharacter;
@@ -43,7 +43,7 @@ public class FollowProtagonist : Prop
 
         if (temp == 2)
         {
-            parentObject = Character.localCharacter;
+            parentObject = Goddess.localGoddess;
         }
 
         if (currenRole != null && parentObject != null)

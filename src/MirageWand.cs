@@ -48,13 +48,13 @@ public class MirageWand : Prop {
                     timeRecord = Time.time;
 
                     number++;
-                    if (number >= count) {
-                        break;
-                    }
                     // Marks the start of a 10 s window in which the passive damage runs.
                     if (!loss) {
                         loss = true;
                         timestart = Time.time;
+                    }
+                    if (number >= count) {
+                        break;
                     }
                 }
             }

@@ -115,6 +115,7 @@ public class PropContractionPanel:MonoBehaviour
             if (propContractionPanelItem.equipmentIndex == grooveIndex)
             {
                 propContractionPanelItem.propID = 0;
+                propContractionPanelItem.propCount = 0;
                 propContractionPanelItem.icon.gameObject.SetActive(false);
                 propContractionPanelItem.txtCount.gameObject.SetActive(false);
 

@@ -28,8 +28,8 @@ public class ReduceAttackAndMoveBuff : Buff
 
         // Amounts come from base data and are truncated to ints. Removal recomputes the same
         // expressions, so base data must stay unchanged while the buff is on.
-        unit.MoveSpeed -= (int)(reduceAttackIntervalRate * (unit.baseData.MoveSpeed));
-        unit.AttackInterval -= (int)(reduceMoveSpeedRate * (unit.baseData.AttackInterval));
+        unit.MoveSpeed -= (int)(reduceMoveSpeedRate * (unit.baseData.MoveSpeed));
+        unit.AttackInterval -= (int)(reduceAttackIntervalRate * (unit.baseData.AttackInterval));
 
     }
 
@@ -39,8 +39,8 @@ public class ReduceAttackAndMoveBuff : Buff
     /// <param name="unit"></param>
     public override void removeFrom(Unit unit)
     {
-        unit.MoveSpeed += (int)(reduceAttackIntervalRate * (unit.baseData.MoveSpeed));
-        unit.AttackInterval += (int)(reduceMoveSpeedRate * (unit.baseData.AttackInterval));
+        unit.MoveSpeed += (int)(reduceMoveSpeedRate * (unit.baseData.MoveSpeed));
+        unit.AttackInterval += (int)(reduceAttackIntervalRate * (unit.baseData.AttackInterval));
     }
 
 }

@@ -12,12 +12,11 @@ public class ScreenShotPanel:MonoBehaviour
     }
 
     /// <summary>
-    /// Closes the settings panel first, then saves tex on the current platform. The tip is shown
-    /// even when there was nothing to save.
+    /// Saves tex on the current platform, then closes this panel and the settings panel. The tip
+    /// is shown even when there was nothing to save.
     /// </summary>
     public void SaveImage()
     {
-        dui.setPanel.GetComponent<SetPanel>().CloseButton();
         var captureScreenshotUtils=GetComponent<CaptureScreenshotUtils>();
         if (captureScreenshotUtils!=null&&tex!=null)
         {

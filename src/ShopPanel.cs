@@ -207,14 +207,15 @@ public class ShopPanel : MonoBehaviour
         {
             if (prop.Combines != null)//合成
             {
-                // flag counts matches across all owned props. For example, Combines [5,5] and one
-                // owned prop 5 gives flag 2, which passes the check.
+                // Each owned unit fills at most one ingredient still missing. For example,
+                // Combines [5,5] and one owned prop 5 gives flag 1, which fails the check.
                 int flag = 0;
+                var missing = prop.Combines.ToList();
                 foreach (var unitProp in Character.localCharacter.GetComponent<Unit>().UnitProps)
                 {
-                    for (int i = 0; i < prop.Combines.Count; i++)
+                    for (int i = 0; i < unitProp.Count; i++)
                     {
-                        if (prop.Combines[i] == unitProp.Prop.ID)
+                        if (missing.Remove(unitProp.Prop.ID))
                         {
                             flag++;
                         }
@@ -405,6 +406,7 @@ public class ShopPanel : MonoBehaviour
             if (uIEquipmentGroove.equipmentIndex == grooveIndex)
             {
                 uIEquipmentGroove.propID = 0;
+                uIEquipmentGroove.propCount = 0;
                 uIEquipmentGroove.icon.gameObject.SetActive(false);
                 uIEquipmentGroove.txtCount.gameObject.SetActive(false);
                 break;

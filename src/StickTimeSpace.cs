@@ -17,7 +17,7 @@ public class StickTimeSpace : Prop {
             ParentUnit.AddIntelligence(attribute);
         }
 
-        foreach (var skillItem in ParentUnit.Abilitys) {
+        foreach (var skillItem in ParentUnit != null ? ParentUnit.Abilitys : new List<Ability>()) {
             // Cuts each cooldown by 30%. For example, 10 becomes 7 and 3 is saved for later
             // restoring.
             double ratio = skillItem.CoolingTime * 0.3;
@@ -31,7 +31,7 @@ public class StickTimeSpace : Prop {
             ParentUnit.AddIntelligence(attribute);
         }
 
-        List<Ability> abilitys = ParentUnit.Abilitys;
+        List<Ability> abilitys = ParentUnit != null ? ParentUnit.Abilitys : new List<Ability>();
 
         // Restores by index, so Abilitys must keep the same count and order as at install.
         for (int i = 0; i < abilitys.Count; i++) {

@@ -113,11 +113,11 @@ public class SummonMeteorite : Ability
                                 {
                                     //造成魔法伤害  
                                     enemyUnit.TakeMagicDamage(basePoint + ReleaseUnit.Intelligence * times, ReleaseUnit, false);
-                                    if (enemyUnit.UnitState == UnitState.Death)
+                                    if (enemyUnit.UnitState == UnitState.Death && !DreamVillageController.enemys.Contains(enemyUnit))
                                     {
-                                        // After a kill the index steps back so this slot is
-                                        // visited again. This relies on the dead enemy having left
-                                        // the list.
+                                        // After a kill that took the enemy out of the list the
+                                        // index steps back, so the unit moved into this slot is
+                                        // visited too.
                                         i--;
                                     }
                                 }
@@ -129,7 +129,7 @@ public class SummonMeteorite : Ability
                 }
             }
         }
-        else if (ReleaseUnit.UnitState == UnitState.Death)
+        else if (isRelease && ReleaseUnit.UnitState == UnitState.Death)
         {
             isRelease = false;
             Character character = ReleaseUnit.GetComponent<Character>();

@@ -87,12 +87,13 @@ public class Summoner : Enemy
         if (baseData.MonsterCategory != 4)
         {
             AnimatorStateInfo animatorInfo = animator.GetCurrentAnimatorStateInfo(0);
-            // Waits until the Death clip has played through before fading and destroying after one
-            // second.
+            // Waits until the Death clip has played through before fading, leaving its group list
+            // and destroying after one second.
             if (animatorInfo.normalizedTime >= 1 && animatorInfo.IsName("Death"))
             {
                 DeadTransperentSetup();
                 DeadTransperentAlpha();
+                (UnitGroup == UnitGroup.正义 ? DreamVillageController.friends : DreamVillageController.enemys).Remove(this);
                 GameObject.Destroy(this.gameObject, 1);
             }
         }

@@ -17,7 +17,7 @@ public class TextDamage : MonoBehaviour {
             root.transform.LookAt(Camera.main.transform.position);
             GetComponent<TextMesh>().color -= new Color(0, 0, 0, 2* Time.deltaTime);
             transform.Translate(Vector3.up * 1.5f * Time.deltaTime);
-            if (GetComponent<TextMesh>().GetComponent<Renderer>().material.color.a <= 0)
+            if (GetComponent<TextMesh>().color.a <= 0)
             {
                 Destroy(root.gameObject);
             }

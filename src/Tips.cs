@@ -35,7 +35,6 @@ public class Tips : MonoBehaviour
             {
                 isTransparent = true;
                 isMove = false;
-                Destroy(gameObject);
             }
         }
         if (isTransparent)
@@ -43,6 +42,11 @@ public class Tips : MonoBehaviour
             float alpha = text.color.a;
             alpha -= .02f;
             text.color = new Color(50 / 255f, 50 / 255f, 50 / 255f, alpha);
+            // Destroyed once faded out.
+            if (alpha <= 0)
+            {
+                Destroy(gameObject);
+            }
         }
     }
     IEnumerator wait(float time)

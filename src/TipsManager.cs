@@ -54,10 +54,10 @@ public class TipsManager
 
 
     public static void startQueue() {
-        if (operations.Count > 0)
+        if (operations.Count > 0 && RewardPanelObj != null)
         {
             // One tip at a time: each close shows the next, and isActive stays false once the
-            // queue is empty.
+            // queue is empty. Without a panel the tips wait in the queue.
             isActive = true;
             string content = operations.Dequeue();
             RewardPanelObj.GetComponent<TipsController>().Show(content, ()=> {

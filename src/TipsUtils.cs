@@ -86,12 +86,12 @@ public class TipsUtils : MonoBehaviour {
     {
         if (operations.Count > 0)
         {
-            isActive = true;
             string content = operations.Dequeue();
 
             GameObject uiGo = GameObject.Find("UI");
             if (uiGo != null)
             {
+                isActive = true;
                 UnityEngine.Object tipPrefab = Resources.Load("Prefabs/KillTips");
                 GameObject currentTips = Instantiate(tipPrefab, Vector3.zero, Quaternion.identity) as GameObject;
                 currentTips.transform.SetParent(uiGo.transform, false);

@@ -327,7 +327,7 @@ public class Unit : MonoBehaviour
         //触发吸血---英雄吸血
         if (attacker!=null&&!attacker.IsBloodSuck && attacker.BloodSuckRate > 0)
         {
-            attacker.HP += (int)(attacker.BloodSuckRate * hurt);
+            attacker.AddLife((int)(attacker.BloodSuckRate * hurt));
             attacker.IsBloodSuck = true;
         }
         // The upper clamp matters when hurt is negative, because negative hurt heals this unit up
@@ -436,6 +436,7 @@ public class Unit : MonoBehaviour
                 buff.removeFrom(this);
                 //从buff池中移除Buff
                 Buffs.Remove(buff);
+                i--;
                 continue;
             }
 
@@ -465,6 +466,7 @@ public class Unit : MonoBehaviour
                         buff.removeFrom(this);
                         //从buff池中移除Buff
                         Buffs.Remove(buff);
+                        i--;
                     }
 
 
@@ -788,10 +790,11 @@ public class Unit : MonoBehaviour
                 //防止大于了填充策划填写的值
                 if (jg_agile > cha_agile)
                 {
+                    int step = add;
                     if (Mathf.Abs(add) > cha_agile)
-                    { add = -jg_agile; }
-                    AttackInterval -= 0.01 * add;
-                    baseData.AttackInterval -= 0.01 * add;
+                    { step = -jg_agile; }
+                    AttackInterval -= 0.01 * step;
+                    baseData.AttackInterval -= 0.01 * step;
                 }
             }
         }

@@ -54,6 +54,8 @@ public class CombatRuleTests : GameTest
 
         // Life steal: never above the maximum, then each hit heals half the damage dealt
         hero.BloodSuckRate = 0.5f;
+        target.TakeDamage(100, hero);
+        Assert.Equal(hero.baseData.HP, hero.HP);
         Swing(hero, target);
         Assert.Equal(hero.baseData.HP, hero.HP);
         hero.HP = 200;
@@ -170,7 +172,7 @@ public class CombatRuleTests : GameTest
         }
         Lasts(hero, new ElfAuraBuff { rate = 0.5f, ParentUnit = hero }, () => hero.AttackForce + " " + hero.auraRing.activeSelf, "45 True");
         Lasts(hero, new ShiftSpeeArmorBuff { addSpeed = 0.5f, addArmor = 3, ParentUnit = hero }, () => hero.MoveSpeed + " " + hero.Armor, "6 6");
-        Lasts(hero, new ReduceAttackAndMoveBuff { reduceAttackIntervalRate = 0.5f }, () => hero.MoveSpeed, 2.0);
+        Lasts(hero, new ReduceAttackAndMoveBuff { reduceMoveSpeedRate = 0.5f }, () => hero.MoveSpeed, 2.0);
         Lasts(monster, new DecelerateBuff { value = 0.5f }, () => System.Math.Round(monster.MoveSpeed, 2), 1.76);
         Lasts(monster, new SwoonBuff(), () => monster.MoveSpeed + " " + monster.AttackInterval, "0 1000");
         Lasts(monster, new RidiculeBuff(), () => ((Enemy)monster).IsSearch, false);

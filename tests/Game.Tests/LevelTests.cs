@@ -71,6 +71,12 @@ public class LevelTests : GameTest
         start = hero.transform.position;
         Stick(0, 50, 1f);
         Assert.True(Vector3.Angle(hero.transform.position - start, forward) < 2f);
+        // The hero faces the way he walks, straight ahead or to the side
+        Assert.True(Vector3.Angle(hero.transform.forward, forward) < 2f);
+        Stick(-50, 0, 0.2f);
+        Assert.True(Vector3.Angle(hero.transform.forward, -camera.right) < 2f);
+        Stick(50, 0, 0.2f);
+        Assert.True(Vector3.Angle(hero.transform.forward, camera.right) < 2f);
 
         // Stick input cancels auto attack
         Engine.Click(Find("Attack"));
@@ -124,14 +130,14 @@ public class LevelTests : GameTest
         Unit back = Spawn(1, new Vector3(0, 0, -11.5f));
         hero.transform.LookAt(front.transform.position);
         Engine.Click(Find("Attack"));
-        Engine.Run(1f);
+        Engine.Run(0.5f);
         // One target (SuppressionCount 1), the one faced; AttackForce 30 ±10%, no armour
         Assert.InRange(front.baseData.HP - front.HP, 27, 32);
         Assert.Equal(back.baseData.HP, back.HP);
         Assert.Equal((front.baseData.HP - front.HP).ToString(), Object.FindObjectOfType<TextMesh>().text);
 
         // Auto attack finishes the first and finds the next
-        Engine.Run(4.5f);
+        Engine.Run(5f);
         Assert.Equal(UnitState.Death, front.UnitState);
         Assert.True(back.HP < back.baseData.HP);
         Assert.NotEqual(UnitState.Death, back.UnitState);
@@ -268,6 +274,12 @@ public class LevelTests : GameTest
         hero.MP = 100;
         Engine.Click(Find("Skill1"));
         Assert.Equal(40, hero.MP);
+        Engine.Step();
+
+        // A bear killed leaves the friends once its death has played
+        Find("Bear(Clone)").GetComponent<Unit>().TakeDamage(1000000, null);
+        Engine.Run(3f);
+        Assert.DoesNotContain(DreamVillageController.friends, f => f == null);
         Assert.Empty(Engine.Errors);
     }
 }

@@ -39,7 +39,7 @@ public class PieceTests : GameTest
         TipsUtils.ShowTips("b");                   // one rising tip at a time
         Engine.Step();
         Assert.Equal(new[] { "b" }, GameObject.FindGameObjectsWithTag("Tips").Select(t => t.GetComponentInChildren<Text>().text));
-        Engine.Run(1);
+        Engine.Run(2.1f);                           // rises, fades out, then goes
         Assert.Empty(GameObject.FindGameObjectsWithTag("Tips"));
 
         int ok = 0, cancel = 0;

@@ -42,6 +42,11 @@ public class RuleTests : GameTest
         Assert.Equal("40 5 0 0 0 0", Bar);
         Assert.Equal(Bar, Slots(true));
         Assert.Equal(new[] { 40, 5 }, hero.UnitProps.Select(p => p.Prop.ID));
+
+        // Two of one material do not stand in for the other
+        Sell(1);
+        Buy(12, 12, 17);                            // [12, 40]
+        Assert.Equal("缺少合成材料！", Tip);
         Assert.Empty(Engine.Errors);
     }
 
@@ -69,6 +74,15 @@ public class RuleTests : GameTest
         }
         Assert.Equal("0 0 0 0 0 0", Bar);
         Assert.Empty(changed);
+
+        // An agile hero loses only the attack force of the agility he sells
+        hero = StartLevel(1);
+        Dvc.AddCoin(900);
+        OpenShop(1);
+        int force = hero.AttackForce;
+        Buy(19);
+        Sell(1);
+        Assert.Equal(force, hero.AttackForce);
     }
 
     [Fact]
