@@ -1,4 +1,4 @@
-// Imported by 20161014__git_____.cs; nothing is declared in it.
+// Imported by DreamVillageScripts.cs; nothing is declared in it.
 namespace DreamVillage
 {
 }

@@ -1,5 +1,5 @@
 // Stand-in for the namespace of the SkillSystem asset, which is not in the repository.
-// 20161014__git_____.cs imports it and uses nothing of it; a namespace needs one type to be seen from another assembly.
+// DreamVillageScripts.cs imports it and uses nothing of it; a namespace needs one type to be seen from another assembly.
 namespace SkillSystemAsset
 {
     internal static class AssetPlaceholder

@@ -63,7 +63,6 @@ using UnityEngine.UI;
 		}
 		public void DisplayInformation(){
 			AudioUtils.playSoundEffect (drv.cuttingAudios [3]);
-			var vif = transform.parent.transform.parent.GetComponent<HeroInformationPanel> ();
 			int j = 0;
 			foreach (Transform i in transform.parent) {
 				var skillInformation = i.GetComponent<SkillInformation>();
