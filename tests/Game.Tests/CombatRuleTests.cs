@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules J11–J13 rest on: damage, criticals, life steal, experience, buffs.</summary>
+/// <summary>The rules that attacks, kills and skills rest on: damage, criticals, life steal, experience, buffs.</summary>
 public class CombatRuleTests : GameTest
 {
     /// <summary>Swings at the target with the Attack button and waits for the hit.</summary>

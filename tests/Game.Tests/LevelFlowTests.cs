@@ -7,7 +7,7 @@ using Xunit;
 public class LevelFlowTests : GameTest
 {
     [Fact]
-    public void J17_Goddess_fights_recovers_takes_upgrades_and_her_death_ends_the_game()
+    public void Goddess_fights_recovers_takes_upgrades_and_her_death_ends_the_game()
     {
         hero = StartLevel(0);
         CloseSpawnPoints();
@@ -31,7 +31,7 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
-    public void J18_Dead_hero_revives_after_30_s_or_at_once_with_a_rebirth_chapter()
+    public void Dead_hero_revives_after_30_s_or_at_once_with_a_rebirth_chapter()
     {
         hero = StartLevel(0);
         CloseSpawnPoints();
@@ -59,7 +59,7 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
-    public void J19_Info_panels_show_stats_and_skills()
+    public void Info_panels_show_stats_and_skills()
     {
         hero = StartLevel(0);
         Engine.Click(Find("HeroInfo"));
@@ -84,7 +84,7 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
-    public void J20_Boss_comes_from_spawn_point_2_with_countdown_and_rage()
+    public void Boss_comes_from_spawn_point_2_with_countdown_and_rage()
     {
         StartAtWave(10);
         Engine.Run(12);
@@ -115,7 +115,7 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
-    public void J20_Dark_knight_totems_die_in_order_and_the_brothers_grow()
+    public void Dark_knight_totems_die_in_order_and_the_brothers_grow()
     {
         hero = StartLevel(0);
         CloseSpawnPoints();
@@ -157,7 +157,7 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
-    public void J21_Clearing_wave_30_wins_and_unlocks_hard()
+    public void Clearing_wave_30_wins_and_unlocks_hard()
     {
         StartAtWave(30);
         Engine.Run(12);
@@ -184,7 +184,7 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
-    public void J22_Pause_menu_pauses_saves_captures_and_leaves()
+    public void Pause_menu_pauses_saves_captures_and_leaves()
     {
         hero = StartLevel(0);
         var music = GameObject.FindGameObjectWithTag("Music").GetComponent<AudioSource>();
@@ -218,7 +218,7 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
-    public void J23_Strategy_panel_shows_the_chosen_boss_tips()
+    public void Strategy_panel_shows_the_chosen_boss_tips()
     {
         hero = StartLevel(0);
         Engine.Click(Find("Strategy"));
@@ -232,7 +232,7 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
-    public void J24_Wild_monster_guards_chases_goes_home_and_heals()
+    public void Wild_monster_guards_chases_goes_home_and_heals()
     {
         hero = StartLevel(0);
         CloseSpawnPoints();
@@ -247,12 +247,12 @@ public class LevelFlowTests : GameTest
         Assert.Null(boar.target);
         Engine.Run(8);
         Assert.InRange(Vector3.Distance(point, boar.transform.position), 0, 0.6f);
-        Assert.Equal(boar.baseData.HP, boar.HP);    // J7 checks that a save remembers which live
+        Assert.Equal(boar.baseData.HP, boar.HP);    // the continue test checks that a save remembers which live
         Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void J25_Minimap_press_moves_its_camera_moving_hides_it_and_blood_toggle()
+    public void Minimap_press_moves_its_camera_moving_hides_it_and_blood_toggle()
     {
         hero = StartLevel(0);
         var map = GameObject.Find("MinimapCamera");

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J8–J13: level start, moving, waves, attack, kills and loot, skills.</summary>
+/// <summary>Level start, moving, waves, attack, kills and loot, skills.</summary>
 public class LevelTests : GameTest
 {
     static List<Enemy> WaveMonsters()
@@ -22,7 +22,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J8_Level_starts_with_hero_goddess_HUD_guide_and_joystick_mode()
+    public void Level_starts_with_hero_goddess_HUD_guide_and_joystick_mode()
     {
         PlayerPrefs.SetInt("RockerControl", 1);
         Character hero = StartLevel(0);
@@ -50,7 +50,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J9_Joystick_moves_the_hero_relative_to_the_camera_which_follows()
+    public void Joystick_moves_the_hero_relative_to_the_camera_which_follows()
     {
         Character hero = StartLevel(0);
         Transform camera = Find("Main Camera").transform;
@@ -87,7 +87,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J10_Waves_spawn_march_fight_and_follow_each_other()
+    public void Waves_spawn_march_fight_and_follow_each_other()
     {
         Character hero = StartLevel(0);
         Engine.Run(4.5f);
@@ -120,7 +120,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J11_Attack_hits_the_unit_in_front_keeps_attacking_and_not_when_dead()
+    public void Attack_hits_the_unit_in_front_keeps_attacking_and_not_when_dead()
     {
         Random.InitState(11);
         Character hero = StartLevel(0);
@@ -168,7 +168,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J12_Kills_give_experience_level_ups_and_loot()
+    public void Kills_give_experience_level_ups_and_loot()
     {
         Character hero = StartLevel(0);
         DreamVillageController dvc = Dvc;
@@ -218,7 +218,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J13_Skills_are_raised_on_level_up_and_cast_for_MP_with_cooldown()
+    public void Skills_are_raised_on_level_up_and_cast_for_MP_with_cooldown()
     {
         Character hero = StartLevel(0);
         Engine.Click(Find("Skill1"));

@@ -32,7 +32,7 @@ public class PieceTests : GameTest
     }
 
     [Fact]
-    public void J26_Notices_tip_kill_queue_confirm_reward_queued_tips_and_ad_panel()
+    public void Notices_tip_kill_queue_confirm_reward_queued_tips_and_ad_panel()
     {
         hero = StartLevel(0);
         TipsUtils.ShowTips("a");
@@ -81,7 +81,7 @@ public class PieceTests : GameTest
     }
 
     [Fact]
-    public void J27_Helpers_animator_keys_follow_orbit_fireworks_and_utilities()
+    public void Helpers_animator_keys_follow_orbit_fireworks_and_utilities()
     {
         var go = new GameObject("Helpers", typeof(Animator), typeof(Animation));
         var controller = go.AddComponent<AnimatorController>();

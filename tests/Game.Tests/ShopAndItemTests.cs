@@ -6,7 +6,7 @@ using Xunit;
 public class ShopAndItemTests : GameTest
 {
     [Fact]
-    public void J14_Shop_lists_sells_and_buys_with_gold()
+    public void Shop_lists_sells_and_buys_with_gold()
     {
         hero = StartLevel(0);
         Assert.Null(Find("UI/Shop"));
@@ -34,7 +34,7 @@ public class ShopAndItemTests : GameTest
     }
 
     [Fact]
-    public void J15_Quick_bar_uses_drops_and_picks_up_items()
+    public void Quick_bar_uses_drops_and_picks_up_items()
     {
         hero = StartLevel(0);
         Dvc.AddCoin(10000);
@@ -91,7 +91,7 @@ public class ShopAndItemTests : GameTest
     }
 
     [Fact]
-    public void J16_Mercenaries_are_hired_once_follow_and_revive()
+    public void Mercenaries_are_hired_once_follow_and_revive()
     {
         hero = StartLevel(0);
         Dvc.AddCoin(5000);

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1–J7: opening, title screen, settings, language, new game, character selection, continue.</summary>
+/// <summary>Opening, title screen, settings, language, new game, character selection, continue.</summary>
 public class TitleTests : GameTest
 {
     /// <summary>Opens the title and taps the screen for the menu.</summary>
@@ -26,7 +26,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J1_Opening_opens_the_title_after_21_seconds()
+    public void Opening_opens_the_title_after_21_seconds()
     {
         Load("CG");
         Engine.Run(20f);
@@ -38,7 +38,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J2_Title_screen_follows_the_system_language_and_the_saved_settings()
+    public void Title_screen_follows_the_system_language_and_the_saved_settings()
     {
         // First start on a Chinese system: user data made, the language stored
         CultureInfo culture = CultureInfo.CurrentUICulture;
@@ -79,7 +79,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J3_Settings_switch_music_sound_and_joystick_mode()
+    public void Settings_switch_music_sound_and_joystick_mode()
     {
         OpenTitle();
         AudioSource music = GameObject.FindGameObjectWithTag("Music").GetComponent<AudioSource>();
@@ -111,7 +111,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J4_Language_relocalises_texts_swaps_logo_and_is_saved()
+    public void Language_relocalises_texts_swaps_logo_and_is_saved()
     {
         SaveUser(u => { u.IsStart = 1; u.Language = (int)LanguageCategory.ChineseSimplified; });
         OpenTitle();
@@ -134,7 +134,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J5_New_game_picks_a_difficulty_once_Hard_is_unlocked()
+    public void New_game_picks_a_difficulty_once_Hard_is_unlocked()
     {
         // Hard locked: Start goes straight to the character selection in Normal
         GlobalManager.gameMode = GameMode.Purgatory;
@@ -166,7 +166,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J6_Character_selection_shows_heroes_unlocks_by_ad_and_starts_the_level()
+    public void Character_selection_shows_heroes_unlocks_by_ad_and_starts_the_level()
     {
         SaveUser(u => { u.IsStart = 1; u.Language = (int)LanguageCategory.ChineseSimplified; });
         OpenTitle();
@@ -218,7 +218,7 @@ public class TitleTests : GameTest
     }
 
     [Fact]
-    public void J7_Continue_restores_the_saved_game()
+    public void Continue_restores_the_saved_game()
     {
         // No save: Continue does nothing
         OpenTitle();
