@@ -190,9 +190,9 @@ public class AbilityPanelItem : MonoBehaviourBase {
 
     public void abilityButtonLongPress() {
         // The info panel stays open for as long as the press is held. It is hidden on release.
-        SkillIntroduction skiip = dui.LongPressSkillInformationPanel.GetComponent<SkillIntroduction>();
-        skiip.gameObject.SetActive(true);
-        skiip.DisplayAbilityInformation(categoryID, level);
+        SkillIntroduction skillIntroduction = dui.LongPressSkillInformationPanel.GetComponent<SkillIntroduction>();
+        skillIntroduction.gameObject.SetActive(true);
+        skillIntroduction.DisplayAbilityInformation(categoryID, level);
     }
     public void abilityButtonLongPressRelease() {
         dui.LongPressSkillInformationPanel.gameObject.SetActive(false);

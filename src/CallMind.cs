@@ -40,7 +40,7 @@ public class CallMind : Prop
             Vector2 disPoint = Random.insideUnitCircle * 3;
 
             Summoner summonerClassObject = GameObject.Instantiate(
-                GameObject.FindObjectOfType<DreamVillageController>().specialMonsterPrefabs[2],
+                GameObject.FindObjectOfType<DreamVillageController>().specialMonsterPrefabs[(int)SpecialMonsterCategory.Bear],
                 this.ParentUnit.transform.position + new Vector3(disPoint.x, 0, disPoint.y),
                 Quaternion.identity).GetComponent<Summoner>();
 

@@ -80,7 +80,7 @@ public class Character : Unit
             if (dui != null)
             {
                 AudioUtils.PlayAudio(audioSource, dvc.cuttingAudios[1]);
-                var tempEffect = (GameObject)Instantiate(dvc.effectPrefab[2], transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
+                var tempEffect = Instantiate(dvc.effectPrefab[2], transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
                 Destroy(tempEffect, 1);
                 InitTextDamage(Color.white, hurt.ToString(), this, 100);
             }
@@ -268,8 +268,7 @@ public class Character : Unit
                 break;
             case HeroAnimationState.Attack:
                 // Range with int arguments excludes the upper bound, so this picks 100 or 101.
-                var _int = UnityEngine.Random.Range(100, 102);
-                animator.SetInteger("Int", _int);
+                animator.SetInteger("Int", UnityEngine.Random.Range(100, 102));
                 break;
             case HeroAnimationState.Critical:
                 animator.SetInteger("Int", 110);
@@ -293,7 +292,7 @@ public class Character : Unit
 
     void ControlMove()
     {
-        Vector3 _val = new Vector3(CnInputManager.GetAxis("Horizontal"), CnInputManager.GetAxis("Vertical"));
+        Vector3 input = new Vector3(CnInputManager.GetAxis("Horizontal"), CnInputManager.GetAxis("Vertical"));
         // The camera's yaw minus 180 turns joystick input into camera-relative world movement.
         float tempDirectionY = came.transform.eulerAngles.y;
         Quaternion tempQuaternion = Quaternion.Euler(0, tempDirectionY - 180, 0);
@@ -301,7 +300,7 @@ public class Character : Unit
         if (controller.isGrounded) {
             // Both axes are negated here and the 180 degree offset above reverses them back, so
             // pushing up moves away from the camera.
-            moveDirection = new Vector3(-_val.x, 0.0f, -_val.y);
+            moveDirection = new Vector3(-input.x, 0.0f, -input.y);
             moveDirection *= speed;
         }
 
@@ -313,11 +312,11 @@ public class Character : Unit
                 // Normalized, so speed depends only on MoveSpeed, not on how far the stick is
                 // pushed.
                 controller.Move((tempQuaternion * moveDirection).normalized * Time.deltaTime * (float)MoveSpeed);
-                if (_val.x != 0 || _val.y != 0)
+                if (input.x != 0 || input.y != 0)
                 {
-                    transform.rotation = Quaternion.Euler(GetRotation(-_val) + new Vector3(0f, tempDirectionY - 180, 0f));
+                    transform.rotation = Quaternion.Euler(GetRotation(-input) + new Vector3(0f, tempDirectionY - 180, 0f));
                 }
-                if (_val.x != 0 || _val.y != 0)
+                if (input.x != 0 || input.y != 0)
                 {
                     UnitState = UnitState.Walk;
                 }
@@ -330,7 +329,7 @@ public class Character : Unit
 
         // Any stick input cancels auto attack and disables the agent, giving control back to the
         // player.
-        if (_val.x != 0 || _val.y != 0)
+        if (input.x != 0 || input.y != 0)
         {
             autoAttackSwitch = false;
             movingState = true;
@@ -431,11 +430,11 @@ public class Character : Unit
         if (targets != null && targets.Count > 0)
         {
             // Base damage varies by ±10%, e.g. 100 force gives 90 to 109 after truncation.
-            currentAttackHurt = (int)((float)AttackForce * Random.Range(0.9f, 1.1f));
+            currentAttackHurt = (int)(AttackForce * Random.Range(0.9f, 1.1f));
             currentCriticalTimes = CheckForCritial();
             // Damage including the crit multiplier. Life steal is computed from it at swing time,
             // before the hit lands.
-            currentcriticalHurt = (int)((float)currentAttackHurt * currentCriticalTimes);
+            currentcriticalHurt = (int)(currentAttackHurt * currentCriticalTimes);
             var tempTargetVec3 = new Vector3(targets[0].transform.position.x, transform.position.y, targets[0].transform.position.z);
             transform.LookAt(tempTargetVec3);
             BloodSuck(currentcriticalHurt);
@@ -598,7 +597,7 @@ public class Character : Unit
 
     public override void LevelUp()
     {
-        var temp = (GameObject)Instantiate(dvc.effectPrefab[1], transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
+        var temp = Instantiate(dvc.effectPrefab[1], transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
         var ftTemp = temp.GetComponent<FollowTarget>();
         if (ftTemp != null)
         {
@@ -614,13 +613,13 @@ public class Character : Unit
 
         if (dui != null)
         {
-            var temP = dui.attackAndAbilityPanel.GetComponent<AttackAndAbilityPanel>();
-            if (!temP.isLevelUpButtonShow)
+            var panel = dui.attackAndAbilityPanel.GetComponent<AttackAndAbilityPanel>();
+            if (!panel.isLevelUpButtonShow)
             {
-                temP.ShowLevelUpButtons();
+                panel.ShowLevelUpButtons();
             }
             // Counts pending level-ups so that several level-ups can queue level-up choices.
-            temP.showCount++;
+            panel.showCount++;
         }
     }
 
@@ -654,8 +653,7 @@ public class Character : Unit
     /// </summary>
     public void AddPropCount(int propID,int add)
     {
-        var j = localCharacter.UnitProps;
-        foreach (var item in j)
+        foreach (var item in localCharacter.UnitProps)
         {
             if (item.Prop != null && item.Prop.PropCategory == PropCategory.Drug && item.Prop.ID == propID)
             {
@@ -693,8 +691,8 @@ public class Character : Unit
         {
             var p = Prop.getSingle(selectionEquipment);
             p.ParentUnit = localCharacter;
-            // A prop in the default category is consumed on purchase and never stored.
-            if (p.PropCategory == default(PropCategory))
+            // A Fix prop is consumed on purchase and never stored.
+            if (p.PropCategory == PropCategory.Fix)
             {
                 p.BuyExecute();
                 return;
@@ -751,9 +749,9 @@ public class Character : Unit
         var sp = dui.shopPanel.GetComponent<ShopPanel>();
         var item = epc.GetGroove(equipmentIndex);
         var pd = GameData.getSingleData<PropData>(item.propID);
-        // Category 1 with more units than are removed only decreases the count. Otherwise the whole entry
+        // A Drug prop with more units than are removed only decreases the count. Otherwise the whole entry
         // is removed.
-        if (pd.PropCategory == 1 && item.propCount > propCount)
+        if (pd.PropCategory == (int)PropCategory.Drug && item.propCount > propCount)
         {
             localCharacter.AddPropCount(item.propID,-propCount);
             sp.AddPropCount(item.propID, -propCount);

@@ -108,7 +108,6 @@ public class DreamVillageUIController : MonoBehaviour
         woodOutside.text = dvc.woodCount.ToString();
 
         PlayerPrefs.SetString("name", "阿明");
-        string str=PlayerPrefs.GetString("name");
 
         gu.GetComponent<GuideUI>().Show(1, 0);
 

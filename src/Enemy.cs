@@ -114,7 +114,7 @@ public class Enemy : Unit
         onLifeChange = () =>
         {
             EnemyBloodStrip.gameObject.SetActive(true);
-            EnemyBloodStrip.value = (float)((float)HP / (float)baseData.HP);
+            EnemyBloodStrip.value = (float)HP / (float)baseData.HP;
         };
 
         onTakeMaGicDamage = (int hurt, Unit attacer) =>
@@ -169,7 +169,7 @@ public class Enemy : Unit
         BuffUpdate();
         EnemyState();
         EnemyBloodStrip.transform.parent.transform.LookAt(Camera.main.transform);
-        if (baseData.MonsterCategory == 2 && Time.time - timeStart > keepTime)
+        if (baseData.MonsterCategory == (int)MonsterCategory.Timed && Time.time - timeStart > keepTime)
         {
             if (DreamVillageController.enemys != null)
             {
@@ -241,11 +241,11 @@ public class Enemy : Unit
                 if (!isDidDamage)
                 {
                     //触发伤害
-                    int baf = (int)(AttackForce * UnityEngine.Random.Range(0.9f, 1.1f));
-                    float bcf = CheckForCritial();
-                    int brf = (int)(baf * bcf);
+                    int hurt = (int)(AttackForce * UnityEngine.Random.Range(0.9f, 1.1f));
+                    float criticalTimes = CheckForCritial();
+                    int criticalHurt = (int)(hurt * criticalTimes);
                     Unit targetUnit = target.GetComponent<Unit>();
-                    AttackHandle(targetUnit, brf, baf, bcf > 1);
+                    AttackHandle(targetUnit, criticalHurt, hurt, criticalTimes > 1);
                     isDidDamage = true;
                 }
             }
@@ -345,13 +345,12 @@ public class Enemy : Unit
         {
             var possible = things_C.Probability;
             var num = things_C.Count;
-            int numInt = things_C.ID;
+            int equipmentID = things_C.ID;
             var randomProbability = UnityEngine.Random.Range(1, 1001);
             var getPosition = UnityEngine.Random.insideUnitCircle * 1f;
             if (possible * 1000 >= randomProbability)
             {
-                var sup = things_C.SupplyThingCagegory;
-                switch ((SupplyThingCagegory)sup)
+                switch ((SupplyThingCagegory)things_C.SupplyThingCagegory)
                 {
                     case SupplyThingCagegory.Gold:
                         var cagegoryGold = Instantiate(dvc.dropEquipmentPrefab, transform.position + new Vector3(getPosition.x, 0.5f, getPosition.y), Quaternion.identity);
@@ -387,12 +386,12 @@ public class Enemy : Unit
                         break;
                     case SupplyThingCagegory.Equipment:
                         // An equipment entry with ID 0 drops nothing.
-                        if (numInt != 0)
+                        if (equipmentID != 0)
                         {
                             var obj = Instantiate(dvc.treasureBoxPreset, transform.position + new Vector3(getPosition.x, 0.5f, getPosition.y), Quaternion.identity);
-                            TreasurePreset goes = obj.GetComponent<TreasurePreset>();
-                            goes.equipmentID = numInt;
-                            goes.equipmentNumber = num;
+                            TreasurePreset treasurePreset = obj.GetComponent<TreasurePreset>();
+                            treasurePreset.equipmentID = equipmentID;
+                            treasurePreset.equipmentNumber = num;
                         }
                         break;
                     default:
@@ -407,14 +406,14 @@ public class Enemy : Unit
     /// </summary>
     public void DeadTransperentSetup()
     {
-        Shader oldShader;
-        oldShader = Shader.Find("Transparent/Diffuse");
+        Shader transparentShader;
+        transparentShader = Shader.Find("Transparent/Diffuse");
         if(discoloration != null)
         {
-            Renderer myShader = discoloration.GetComponent<Renderer>();
-            if (myShader != null)
+            Renderer bodyRenderer = discoloration.GetComponent<Renderer>();
+            if (bodyRenderer != null)
             {
-                myShader.material.shader = oldShader;
+                bodyRenderer.material.shader = transparentShader;
             }
         }
         

@@ -11,7 +11,7 @@ public class ExplosiveProp : MonoBehaviour
     [System.NonSerialized]
     public GameObject target;
     private DreamVillageController dvc;
-    private float f;
+    private float elapsedTime;
 
     void Start()
     {
@@ -29,10 +29,10 @@ public class ExplosiveProp : MonoBehaviour
     void Update()
     {
         transform.GetChild(0).LookAt(Camera.main.transform);
-        f += Time.deltaTime;
+        elapsedTime += Time.deltaTime;
         if (Character.localCharacter.UnitState != UnitState.Death)
         {
-            if (target != null && f > 0.8f)
+            if (target != null && elapsedTime > 0.8f)
             {
                 transform.position = Vector3.MoveTowards(transform.position, new Vector3(target.transform.position.x, transform.position.y, target.transform.position.z), PROP_MOVE_SPEED * Time.deltaTime);
                 if (Vector3.Distance(transform.position, target.transform.position) <= 0.5f)
@@ -54,7 +54,7 @@ public class ExplosiveProp : MonoBehaviour
             }
             // After 30 seconds, the amount is credited automatically. Nothing is credited or moved
             // while the local character is dead.
-            if (f > 30f)
+            if (elapsedTime > 30f)
             {
                 switch (supplyThingCagegory)
                 {

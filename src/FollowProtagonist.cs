@@ -14,34 +14,34 @@ public class FollowProtagonist : Prop
     public override void BuyExecute()
     {
         //购买召喚員
-        int abilityId = System.Convert.ToInt32(Params[0]);
-        int temp = System.Convert.ToInt32(Params[1]);
+        int monsterID = System.Convert.ToInt32(Params[0]);
+        int followTarget = System.Convert.ToInt32(Params[1]);
 
-        // Ability ids 57, 58 and 59 select the hired unit type. Any other id leaves currenRole
+        // Monster ids 57, 58 and 59 select the hired unit type. Any other id leaves currenRole
         // null, and nothing is reassigned.
-        if (abilityId == 57)
+        if (monsterID == 57)
         {
             currenRole = DreamVillageController.SearchTarget(SpecialMonsterCategory.EmployStoreMan);
         }
 
-        if (abilityId == 58)
+        if (monsterID == 58)
         {
             currenRole = DreamVillageController.SearchTarget(SpecialMonsterCategory.EmployMage);
         }
 
-        if (abilityId == 59)
+        if (monsterID == 59)
         {
             currenRole = DreamVillageController.SearchTarget(SpecialMonsterCategory.EmployElves);
         }
 
 
-        // temp 1 follows the local character, 2 the goddess.
-        if (temp == 1)
+        // followTarget 1 follows the local character, 2 the goddess.
+        if (followTarget == 1)
         {
             parentObject = Character.localCharacter;
         }
 
-        if (temp == 2)
+        if (followTarget == 2)
         {
             parentObject = Goddess.localGoddess;
         }

@@ -4,7 +4,7 @@ public class ForestElvesBookIntelligence : Prop
 {
     public override void BuyExecute()
     {
-        int buff01 = System.Convert.ToInt32(Params[0]);
+        int buff = System.Convert.ToInt32(Params[0]);
 
         // Every hired elf gets the intelligence bonus and one more Grade.
         foreach (Unit item in DreamVillageController.friends)
@@ -15,7 +15,7 @@ public class ForestElvesBookIntelligence : Prop
 
                 if (summoner.specialMonsterCategory == SpecialMonsterCategory.EmployElves)
                 {
-                    item.AddIntelligence(buff01);
+                    item.AddIntelligence(buff);
                     item.GetComponent<Summoner>().Grade += 1;
                 }
             }

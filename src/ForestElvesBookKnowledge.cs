@@ -4,7 +4,7 @@ public class ForestElvesBookKnowledge : Prop
 {
     public override void BuyExecute()
     {
-        int buff01 = System.Convert.ToInt32(Params[0]);
+        int buff = System.Convert.ToInt32(Params[0]);
 
         // All three stats get the same Params[0] bonus on every hired elf, and each elf gains one
         // Grade.
@@ -16,9 +16,9 @@ public class ForestElvesBookKnowledge : Prop
 
                 if (summoner.specialMonsterCategory == SpecialMonsterCategory.EmployElves)
                 {
-                    item.AddPower(buff01);
-                    item.AddAgile(buff01);
-                    item.AddIntelligence(buff01);
+                    item.AddPower(buff);
+                    item.AddAgile(buff);
+                    item.AddIntelligence(buff);
 
                     item.GetComponent<Summoner>().Grade += 1;
                 }

@@ -211,9 +211,9 @@ public class Goddess : Unit
     {
 
         AudioUtils.PlayAudio(audioSource, dvc.cuttingAudios[1]);
-        GameObject iceBoxs = Instantiate(dvc.effectPrefab[2], this.transform.position + new Vector3(0f, 1.5f, 0), Quaternion.identity);//生成特效
+        GameObject hitEffect = Instantiate(dvc.effectPrefab[2], this.transform.position + new Vector3(0f, 1.5f, 0), Quaternion.identity);//生成特效
 
-        Destroy(iceBoxs, 1.0f);//销毁特效
+        Destroy(hitEffect, 1.0f);//销毁特效
 
     }
 

@@ -7,11 +7,11 @@ public class GuardKnowledgeBook : Prop {
     /// each.
     /// </summary>
     public override void BuyExecute() {
-        int intelligence = Convert.ToInt32(Params[0]);
+        int attribute = Convert.ToInt32(Params[0]);
         if (Goddess.localGoddess != null) {
-            Goddess.localGoddess.AddPower(intelligence);
-            Goddess.localGoddess.AddAgile(intelligence);
-            Goddess.localGoddess.AddIntelligence(intelligence);
+            Goddess.localGoddess.AddPower(attribute);
+            Goddess.localGoddess.AddAgile(attribute);
+            Goddess.localGoddess.AddIntelligence(attribute);
         }
     }
 }

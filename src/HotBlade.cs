@@ -29,7 +29,7 @@ public class HotBlade : Prop {
     /// Splash on hit. Every other enemy of a different group within range of the target takes
     /// AttackForce * rate, truncated; 100 * 0.35 deals 35.
     /// </summary>
-    public override void HitExecute(Unit target, ref float time) {
+    public override void HitExecute(Unit target, ref float propTimes) {
         float range = Convert.ToSingle(Params[3]);
         float rate = Convert.ToSingle(Params[4]);
         if (ParentUnit != null && DreamVillageController.enemys != null) {

@@ -33,7 +33,7 @@ public class MirageWand : Prop {
                     enemy.transform.gameObject.SetActive(false);
 
                     enemy.UnitState = UnitState.Idle;
-                    SummonerRabbit summoner = GameObject.Instantiate(DreamVillageController.FindObjectOfType<DreamVillageController>().specialMonsterPrefabs[0],
+                    SummonerRabbit summoner = GameObject.Instantiate(DreamVillageController.FindObjectOfType<DreamVillageController>().specialMonsterPrefabs[(int)SpecialMonsterCategory.Rabbit],
                         enemy.transform.position, Quaternion.identity).GetComponent<SummonerRabbit>();
 
                     summoner.HP = enemy.HP;
@@ -72,8 +72,8 @@ public class MirageWand : Prop {
             List<Unit> unitList = DreamVillageController.enemys;
             for (int i = 0; i < unitList.Count; i++) {
                 Summoner summoner = unitList[i] as Summoner;
-                // Only summoners whose category value is 0 take the damage.
-                if (summoner != null && (int)summoner.specialMonsterCategory == 0) {
+                // Only rabbits take the damage.
+                if (summoner != null && summoner.specialMonsterCategory == SpecialMonsterCategory.Rabbit) {
                     unitList[i].TakeDamage(reductionHP, ParentUnit, false);
                     timeRecord = Time.time;
                 }

@@ -20,7 +20,7 @@ public class PropContractionPanelItem : MonoBehaviour
 
     Vector2 startPosition;
     Vector2 lastPosition;
-    Transform PG;
+    Transform iconParent;
     void Start()
     {
         dvc = GameObject.Find("Controller").GetComponent<DreamVillageController>();
@@ -96,7 +96,7 @@ public class PropContractionPanelItem : MonoBehaviour
     void ViewPanelDown(GameObject go, PointerEventData eventData)
     {
         startPosition = eventData.position;
-        PG = icon.transform.parent;
+        iconParent = icon.transform.parent;
 
         lastPosition = icon.transform.position;
     }
@@ -119,13 +119,13 @@ public class PropContractionPanelItem : MonoBehaviour
 
             // SetSiblingIndex(0) puts the icon back as the first child, under the slot's other
             // children.
-            icon.transform.SetParent(PG, false);
+            icon.transform.SetParent(iconParent, false);
             icon.transform.SetSiblingIndex(0);
             icon.transform.position = lastPosition;
         }
         else
         {
-            icon.transform.SetParent(PG, false);
+            icon.transform.SetParent(iconParent, false);
             icon.transform.SetSiblingIndex(0);
             icon.transform.position = lastPosition;
 

@@ -295,15 +295,15 @@ public class ShopPanel : MonoBehaviour
     //判断是否超出装备栏
     bool IsPropFull()
     {
-        int isFull = 0;
+        int filledCount = 0;
         for (int i = 0; i < equipmentContent.transform.childCount; i++)
         {
             if (equipmentContent.transform.GetChild(i).GetComponent<ShopPanelPropPanelItem>().propID > 0)
             {
-                isFull++;
+                filledCount++;
             }
         }
-        if (isFull == equipmentContent.transform.childCount)
+        if (filledCount == equipmentContent.transform.childCount)
         {
             return true;
         }
@@ -433,15 +433,14 @@ public class ShopPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// The parameter is matched against propID, not the slot number. Returns the first matching
-    /// slot's number, or -1.
+    /// Returns the number of the first slot holding propID, or -1.
     /// </summary>
-    int GetGrooveID(int grooveIndex)
+    int GetGrooveID(int propID)
     {
         foreach (Transform children in equipmentContent.transform)
         {
             ShopPanelPropPanelItem uIEquipmentGroove = children.GetComponent<ShopPanelPropPanelItem>();
-            if (uIEquipmentGroove.propID == grooveIndex)
+            if (uIEquipmentGroove.propID == propID)
             {
                 return uIEquipmentGroove.equipmentIndex;
             }

@@ -148,12 +148,12 @@ public class SpawnPoint : MonoBehaviour
 
         if (prefab != null)
         {
-            var go = MonoBehaviour.Instantiate(prefab, pos, qua) as GameObject;
+            var go = MonoBehaviour.Instantiate(prefab, pos, qua);
             MonsterData data = GameData.getSingleData<MonsterData>(dataID);
 
             var enemy = go.GetComponent<Enemy>();
             //需要变更目标的怪物
-            if (data.MonsterCategory == 0)
+            if (data.MonsterCategory == (int)MonsterCategory.Normal)
             {
                 enemy.originalTarget = GetGoddess();
             }
@@ -185,13 +185,13 @@ public class SpawnPoint : MonoBehaviour
         if (prefab != null)
         {
             var getPosition = UnityEngine.Random.insideUnitCircle * 1f;
-            var go = MonoBehaviour.Instantiate(prefab, pos + new Vector3(getPosition.x, 0f, getPosition.y), Quaternion.identity) as GameObject;
+            var go = MonoBehaviour.Instantiate(prefab, pos + new Vector3(getPosition.x, 0f, getPosition.y), Quaternion.identity);
 
             MonsterData data = GameData.getSingleData<MonsterData>(dataID);
 
             var enemy = go.GetComponent<Enemy>();
             //需要变更目标的怪物
-            if (data.MonsterCategory == 0 || data.MonsterCategory == 3)
+            if (data.MonsterCategory == (int)MonsterCategory.Normal || data.MonsterCategory == (int)MonsterCategory.BryPig)
             {
                 enemy.originalTarget = GetGoddess();
             }
@@ -210,7 +210,6 @@ public class SpawnPoint : MonoBehaviour
 
     private static GameObject GetGoddess()
     {
-        GameObject result = GameObject.FindGameObjectWithTag("Goddess");
-        return result;
+        return GameObject.FindGameObjectWithTag("Goddess");
     }
 }

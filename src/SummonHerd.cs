@@ -42,7 +42,7 @@ public class SummonHerd : Ability
     {
         // Random point within a radius of 3 on the ground plane. Its y becomes the world z offset.
         Vector2 posVector = (UnityEngine.Random.insideUnitCircle * 3);
-        Summoner summoner = GameObject.Instantiate(GameObject.FindObjectOfType<DreamVillageController>().specialMonsterPrefabs[2],
+        Summoner summoner = GameObject.Instantiate(GameObject.FindObjectOfType<DreamVillageController>().specialMonsterPrefabs[(int)SpecialMonsterCategory.Bear],
             sourceUnit.transform.position + new Vector3(posVector.x, 0, posVector.y), Quaternion.identity).GetComponent<Summoner>();
         MonsterData data = GameData.getSingleData<MonsterData>(monserID);
         summoner.SetData(data, 1);

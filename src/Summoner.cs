@@ -82,9 +82,9 @@ public class Summoner : Enemy
     }
     public override void Death()
     {
-        // MonsterCategory 4 summons are never faded or destroyed here, and they also skip the
+        // Permanent summons are never faded or destroyed here, and they also skip the
         // timed expiry in Update.
-        if (baseData.MonsterCategory != 4)
+        if (baseData.MonsterCategory != (int)MonsterCategory.Permanent)
         {
             AnimatorStateInfo animatorInfo = animator.GetCurrentAnimatorStateInfo(0);
             // Waits until the Death clip has played through before fading, leaving its group list
@@ -101,7 +101,7 @@ public class Summoner : Enemy
 
     void Update()
     {
-        if (baseData.MonsterCategory != 4)
+        if (baseData.MonsterCategory != (int)MonsterCategory.Permanent)
         {
             // Once keepTime passes, the summon is removed from its group list before being
             // destroyed, so no list keeps a dead reference.

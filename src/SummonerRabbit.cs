@@ -4,7 +4,7 @@ using UnityEngine;
 public class SummonerRabbit : Summoner
 {
     /// <summary>
-    /// SEARCH_TIME is not read here; WALK_RADIUS is the largest step of a random walk.
+    /// SEARCH_TIME is the interval of RandomWalk; WALK_RADIUS is the largest step of a random walk.
     /// </summary>
     private const float SEARCH_TIME = 5, WALK_RADIUS = 10;
     /// <summary>
@@ -36,7 +36,7 @@ public class SummonerRabbit : Summoner
         agent.speed = 2;
         // The animator is read from the second child, so the prefab hierarchy order matters.
         animator = transform.GetChild(1).GetComponent<Animator>();
-        InvokeRepeating("RandomWalk", 2, 5);
+        InvokeRepeating("RandomWalk", 2, SEARCH_TIME);
         onTakeDamage = (hurt, attacker, isCritical) =>
         {
             if (dui != null)

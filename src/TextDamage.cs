@@ -4,14 +4,14 @@ public class TextDamage : MonoBehaviour {
 
     public GameObject root;
 
-    float f;
+    float elapsedTime;
 
     /// <summary>
     /// Alpha drops by 2 per second, so full opacity fades out in 0.5 s; after 1 s the root is
     /// destroyed regardless.
     /// </summary>
     void Update() {
-        f += Time.deltaTime;
+        elapsedTime += Time.deltaTime;
         if (GetComponent<TextMesh>() != null) {
             // Keeps the root facing the camera.
             root.transform.LookAt(Camera.main.transform.position);
@@ -23,7 +23,7 @@ public class TextDamage : MonoBehaviour {
             }
         }
        
-        if (f > 1)
+        if (elapsedTime > 1)
         {
             Destroy(root.gameObject);
         }

@@ -14,10 +14,10 @@ public class TipsUtils : MonoBehaviour {
 	/// made.
 	/// </summary>
 	public static void ShowTips(string text,float preFarmAddHeigth = 10) {
-		GameObject prefab = GameObject.FindGameObjectWithTag ("Tips");
-        if (prefab!=null)
+		GameObject oldTips = GameObject.FindGameObjectWithTag ("Tips");
+        if (oldTips!=null)
         {
-			UnityEngine.Object.Destroy(prefab);
+			UnityEngine.Object.Destroy(oldTips);
 		}
 		GameObject uiGo = GameObject.Find ("UI");
 		// Without an object named "UI", no tip is shown.

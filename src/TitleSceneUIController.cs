@@ -456,7 +456,7 @@ public class TitleSceneUIController : MonoBehaviour
         else
         {
             adsText.gameObject.SetActive(false);
-            adsText.text = $"{"00"}:{"00"}";
+            adsText.text = "00:00";
         }
     }
 

@@ -36,16 +36,16 @@ public class TreasurePreset : MonoBehaviour
             equipmentButton.gameObject.SetActive(true);
             // Stores the pose on entry so OnTriggerStay can hold the chest still while the button
             // shows.
-            veEnth = transform.position;
-            reEnth = transform.rotation;
+            enterPosition = transform.position;
+            enterRotation = transform.rotation;
         }
     }
     void OnTriggerStay(Collider other)
     {
         if (other.tag == "Player" && equipmentButton != null && equipmentButton.gameObject.activeInHierarchy)
         {
-            transform.position = veEnth;
-            transform.rotation = reEnth;
+            transform.position = enterPosition;
+            transform.rotation = enterRotation;
         }
     }
     void OnTriggerExit(Collider other)
@@ -76,6 +76,6 @@ public class TreasurePreset : MonoBehaviour
         }
     }
 
-    private Vector3 veEnth;
-    private Quaternion reEnth;
+    private Vector3 enterPosition;
+    private Quaternion enterRotation;
 }

@@ -231,7 +231,7 @@ public class Unit : MonoBehaviour
         baseData.MP = (int)(data.MP * rate);
         baseData.AttackForce = (int)(data.AttackForce * rate);
         baseData.Armor = (int)((float)data.Armor * rate);
-        SearchRange = (float)data.SearchRange;
+        SearchRange = data.SearchRange;
     }
 
     /// <summary>
@@ -243,8 +243,8 @@ public class Unit : MonoBehaviour
         // nothing.
         if (this.UnitState != UnitState.Death)
         {
-            AddLife((int)Power);
-            AddMagic((int)Intelligence);
+            AddLife(Power);
+            AddMagic(Intelligence);
         }
     }
 
@@ -867,17 +867,17 @@ public class Unit : MonoBehaviour
     {
         // The result is 1 when no entry fires. Entries are rolled independently in list order, and
         // the first success wins. Probability 0.25 succeeds when r is below 250, which is 25%.
-        float probability = 1f;
+        float criticalTimes = 1f;
         foreach (var item in CriticalPool)
         {
             int r = UnityEngine.Random.Range(0, 1000);
             if (item.Probability * 1000 > r)
             {
-                probability = item.Times;
+                criticalTimes = item.Times;
                 break;
             }
         }
-        return probability;
+        return criticalTimes;
     }
 
     public void BloodSuck(int baseDamage)

@@ -59,7 +59,7 @@ public class WildEnemy : Enemy
 
         onLifeChange = () =>
         {
-            EnemyBloodStrip.value = (float)((float)HP / (float)baseData.HP);
+            EnemyBloodStrip.value = (float)HP / (float)baseData.HP;
         };
 
         // Every five seconds, restores full HP if the enemy has no target.
